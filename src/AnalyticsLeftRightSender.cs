@@ -1,0 +1,18 @@
+using UnityEngine;
+
+internal class AnalyticsLeftRightSender : MonoBehaviour
+{
+	void OnClick()
+	{
+		SendCurrent("Changed");
+	}
+
+	/// <summary>
+	/// Reports the stored button side; a missing key reads as 0 and is sent as left.
+	/// </summary>
+	public static void SendCurrent(string action)
+	{
+		bool right = PlayerPrefs.GetInt(JumpActionOnRight.PrefsKey, 0) == 1;
+		AnalyticsWrapper.SendEvent("Stats", "LeftRight" + action, right ? "right" : "left");
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class NextItem : MonoBehaviour
+{
+
+    void OnClick()
+    {
+        // Requires the shop panel at this path to carry an ItemManager.
+        GameObject panel = GameObject.Find("Anchor ikonki/Panel");
+        ItemManager myi = panel.GetComponent<ItemManager>();
+
+        myi.NextItem();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class QuitApp : MonoBehaviour {
+
+  void OnClick() {
+    // Quits immediately, with no confirmation.
+    Application.Quit();
+  }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RewardBundle : MonoBehaviour
+{
+	public string Bundle=string.Empty;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+class RotationFreezer : MonoBehaviour
+{
+    void FixedUpdate() {
+        this.transform.rotation = Quaternion.identity;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RotationResetter : MonoBehaviour
+{
+
+	void LateUpdate ()
+	{
+		transform.rotation = Quaternion.identity;
+		
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[AddComponentMenu("qualaza/Tween Scale Fixer")]
+[RequireComponent(typeof(TweenScale))]
+public class TweenScaleFixer : MonoBehaviour 
+{
+	void OnEnabled () 
+	{
+		Debug.LogError("Deprecated. Remove from " + name);
+	}
+}
