@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using PlayerDeath;
+using static PlayerDeath;
 
 /// <summary>
 /// Add a BoxCollider in trigger mode and this to a gameobject to trigger player death

@@ -54,7 +54,7 @@ public class ItemIngame : MonoBehaviour
 				}
 			}
 			// -1 means nothing selected in this category.
-			int owned = ItemManager.GetItemSelected((ItemManager.Categories)i);
+			int owned = (int)ItemManager.GetItemSelected((ItemManager.Categories)i);
 			if (owned != -1)
 			{
 				if (ItemOwnedObjects[i,owned*2] != null)
