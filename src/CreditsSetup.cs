@@ -7,7 +7,7 @@ class CreditsSetup : MonoBehaviour {
 
     public float EntriesDistance = 0;
 
-    void Awake() {
+    void Start() {
 
         // find all the entries
         CreditsEntry[] entries = gameObject.GetComponentsInChildren<CreditsEntry>();

@@ -23,20 +23,10 @@ public class DateTimeBlock : MonoBehaviour
 		}
 		if (Y != 1)
 		{
-			// Year, month, day and hour are each compared on their own.
-			if (DateTime.UtcNow.Year >= Y)
+			if (DateTime.UtcNow >= new DateTime(Y, M, D, H, 0, 0))
 			{
-				if (DateTime.UtcNow.Month >= M)
-				{
-					if (DateTime.UtcNow.Day >= D)
-					{
-						if (DateTime.UtcNow.Hour >= H)
-						{
-							AnalyticsWrapper.SendEvent("Time limit", "Exit", "Time limit exceeded");
-							Application.Quit();
-						}
-					}
-				}
+				AnalyticsWrapper.SendEvent("Time limit", "Exit", "Time limit exceeded");
+				Application.Quit();
 			}
 		}
 		else

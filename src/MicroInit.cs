@@ -18,6 +18,8 @@ public class MicroInit : MonoBehaviour
 	void Awake()
 	{
 		GetBundle();
+		foreach (MicroBuy item in Items)
+			item.ItemFullId = bundleNamespace + item.ItemId;
 		if (!GoogleIAB.inited)
 		{
 			GoogleIAB.init(IabPublicKey);	

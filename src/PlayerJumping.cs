@@ -80,7 +80,7 @@ public class PlayerJumping : MonoBehaviour {
     //Animation
     public string animation_jump = "Jump";
     public string animation_fall = "Fall";
-    public string animation_multijump = "MultiJump";
+    public string animation_multijump = "Multijump";
 
     //Sounds
     public AudioClip sound_jump;

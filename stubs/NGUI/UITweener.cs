@@ -2,7 +2,8 @@
 // the from values) towards 1 (its end, the to values), or back, over duration seconds: real seconds
 // (Time.realtimeSinceStartup, so it runs while the game is paused) when ignoreTimeScale, else scaled ones
 // (Time.deltaTime). On reaching the end it calls onFinished, sends callWhenFinished to eventReceiver, and
-// disables itself.
+// disables itself. Tweens move in Update and finish in LateUpdate, so tweens started together all reach their
+// end before any of them reports it.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -24,13 +25,18 @@ public abstract class UITweener : MonoBehaviour
 	public GameObject eventReceiver;
 	public string callWhenFinished;
 
+	// Within this of its end a tween counts as there, so float sums of frame times cost no extra frame.
+	const float EndTolerance = 1e-4f;
+
 	float m_factor;
 	bool m_forward = true;
 	float m_lastRealtime;
+	bool m_reachedEnd;
 
 	void OnEnable()
 	{
 		m_lastRealtime = Time.realtimeSinceStartup;
+		m_reachedEnd = false;
 	}
 
 	void Update()
@@ -41,16 +47,26 @@ public abstract class UITweener : MonoBehaviour
 
 		// A tween of no duration ends at once.
 		float step = duration > 0f ? delta / duration : 1f;
-		m_factor += m_forward ? step : -step;
+		float factor = m_factor + (m_forward ? step : -step);
+		if (m_forward ? factor > 1f - EndTolerance : factor < EndTolerance)
+		{
+			m_reachedEnd = true;
+			Sample(m_forward ? 1f : 0f, true);
+		}
+		else
+		{
+			Sample(factor, false);
+		}
+	}
+
+	void LateUpdate()
+	{
+		// Only a tween still at the end it reached this frame finishes (a receiver of another may have turned it).
+		if (!m_reachedEnd || m_factor != (m_forward ? 1f : 0f))
+			return;
+		m_reachedEnd = false;
 
 		bool forward = m_forward;
-		if (forward ? m_factor < 1f : m_factor > 0f)
-		{
-			Sample(m_factor, false);
-			return;
-		}
-
-		Sample(m_factor, true);
 		if (onFinished != null)
 			onFinished(this);
 		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
@@ -86,6 +102,7 @@ public abstract class UITweener : MonoBehaviour
 	/// <summary>Puts the tween back at its start (factor 0) and applies it; the direction is kept.</summary>
 	public void Reset()
 	{
+		m_reachedEnd = false;
 		Sample(0f, false);
 	}
 
@@ -105,6 +122,7 @@ public abstract class UITweener : MonoBehaviour
 		tween.duration = duration;
 		tween.m_factor = 0f;
 		tween.m_forward = true;
+		tween.m_reachedEnd = false;
 		tween.enabled = true;
 		return comp;
 	}

@@ -25,6 +25,10 @@ namespace UnityEngine
 			GUI.EndFrame();
 			Physics.ResetState();
 			AudioSource.ResetState();
+			AndroidJavaObject.Calls.Clear();
+			WWW.Requests.Clear();
+			GoogleIAB.TestReset();
+			DisplayMetricsAndroid.Density = 160f;
 			Screen.width = 1280;
 			Screen.height = 720;
 			Quitted = false;

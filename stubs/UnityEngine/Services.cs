@@ -184,7 +184,7 @@ namespace UnityEngine
 		static void Write(object message, LogType type, string stackTrace = "")
 		{
 			string text = message == null ? "Null" : message.ToString();
-			Host.Logs.Add(new KeyValuePair<LogType, string>(type, text));
+			Host.Logs.Add(new KeyValuePair<LogType, string>(type, type == LogType.Exception ? text + "\n" + stackTrace : text));
 			if (Application.logCallback != null)
 				Application.logCallback(text, stackTrace, type);
 		}
