@@ -399,8 +399,6 @@ public class MenuExtrasTests : GameTest
 				});
 				Host.Seconds(0.5f);
 				Assert.True(hero.transform.position.y > 1.5f && hero.velocity.y > 0); // passed up through the cloud
-				Host.Seconds(2f);
-				Assert.True(false, "y=" + hero.transform.position.y + " trig=" + real.isTrigger + " layer=" + real.gameObject.layer);
 				break;
 			case "title":
 				PauseChapterShow show = null;
