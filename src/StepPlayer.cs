@@ -44,7 +44,7 @@ public class StepPlayer : MonoBehaviour
 		{
 			if (left || right)
 			{
-				asrc[Random.Range(0 ,asrc.Length-1)].Play();
+				asrc[Random.Range(0 ,asrc.Length)].Play();
 			}
 		}
 	}

@@ -4,7 +4,7 @@ using UnityEngine;
 [RequireComponent(typeof(TweenScale))]
 public class TweenScaleFixer : MonoBehaviour 
 {
-	void OnEnabled () 
+	void OnEnable () 
 	{
 		Debug.LogError("Deprecated. Remove from " + name);
 	}

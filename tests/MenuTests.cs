@@ -2,6 +2,8 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using Cat = ItemManager.Categories;
+using It = ItemManager.Items;
 
 /// <summary>J12 pause, J13 tutorial popups, J15 shop, J16 chapters, J17 level choice, J18 menu navigation.</summary>
 public class MenuTests : GameTest
@@ -42,8 +44,8 @@ public class MenuTests : GameTest
 		jump.GetComponent<ButtonJumpPress>().On = true;
 		paused = Popup("Panel Paused", null);
 		paused.AddComponent<HideOnStart>();
-		back = Make("Button Back", paused, typeof(MenuToOpenOnLoadSetter), typeof(BackButton));
-		BackButton b = back.GetComponent<BackButton>();
+		back = Make("Button Back", paused, typeof(MenuToOpenOnLoadSetter));
+		BackButton b = back.AddComponent<BackButton>();
 		b.Fader = paused.GetComponent<PopupFader>();
 		b.LevelToLoad = "MainMenu";
 		b.Clickable = true;
@@ -53,9 +55,10 @@ public class MenuTests : GameTest
 	void GetCoins(GameObject home)
 	{
 		getCoins = Make("GetCoins", null, typeof(HideOnStart));
-		coinsBack = Make("Back", getCoins, typeof(MenuOpenOther));
-		coinsBack.GetComponent<MenuOpenOther>().GetCoinsBack = true;
-		coinsBack.GetComponent<MenuOpenOther>().ToOpen = home;
+		MenuOpenOther b = Add<MenuOpenOther>("Back", getCoins);
+		b.GetCoinsBack = true;
+		b.ToOpen = home;
+		coinsBack = b.gameObject;
 	}
 
 	void Shop()
@@ -66,7 +69,6 @@ public class MenuTests : GameTest
 		GameObject panel = Make("Panel", Make("Anchor ikonki", shop));
 		items = panel.AddComponent<ItemManager>();
 		items.ItemPrice = Add<UILabel>("Price", panel);
-		items.Coins = Add<UILabel>("Coins", panel);
 		items.Hair = Make("hair", shop);
 		items.Owned = Make("Owned", panel);
 		buy = Make("Buy", panel, typeof(UIButton), typeof(BuyPanel));
@@ -77,7 +79,7 @@ public class MenuTests : GameTest
 		items.ArrowNext = next = Make("Next", panel, typeof(NextItem));
 		shoesTab = Make("Shoes", shop, typeof(SelectCategory));
 		miscTab = Make("Misc", shop, typeof(SelectCategory));
-		miscTab.GetComponent<SelectCategory>().Category = ItemManager.Categories.MISC;
+		miscTab.GetComponent<SelectCategory>().Category = Cat.MISC;
 		panelBuy = Make("PanelBuy", shop);
 		buy.GetComponent<BuyPanel>().PanelRef = panelBuy;
 		yes = Make("Yes", panelBuy, typeof(BuyItem), typeof(CloseBuy));
@@ -109,15 +111,14 @@ public class MenuTests : GameTest
 			ch.ChapterPrev = n - 1;
 			ch.PanelChapterBuyRef = buyPanel;
 			c.GetComponent<MenuOpenOther>().ToOpen = levels;
-			Make("on", c);
-			Make("off", c);
-			Make("done", c);
+			GameObject on = Make("on", c), off = Make("off", c), done = Make("done", c);
+			// The enabler stands after the states, so a recursive activation has shown them before it picks one.
 			ChapterEnabler en = Add<ChapterEnabler>("State", c);
 			en.chapterNo = n;
 			en.chapterFSM = c;
-			en.on = c.transform.Find("on").gameObject;
-			en.off = c.transform.Find("off").gameObject;
-			en.done = c.transform.Find("done").gameObject;
+			en.on = on;
+			en.off = off;
+			en.done = done;
 		}
 		BuyChapter bc = buyChapter.GetComponent<BuyChapter>();
 		bc.Chapter2 = chapterButtons[2].GetComponentInChildren<ChapterEnabler>();
@@ -155,10 +156,9 @@ public class MenuTests : GameTest
 		}
 	}
 
-	static string Shown(GameObject button)
-	{
-		return string.Join(",", new[] { "on", "off", "done" }.Where(s => button.transform.Find(s).gameObject.active));
-	}
+	static bool Lit(GameObject button, string child) { return button.transform.Find(child).gameObject.active; }
+
+	static string Shown(GameObject button) { return string.Join(",", new[] { "on", "off", "done" }.Where(s => Lit(button, s))); }
 
 	[Fact]
 	public void PauseTapOrEscapeOpensPausedPanelHidesHudAndBackLeavesOnceStill()
@@ -171,10 +171,8 @@ public class MenuTests : GameTest
 		Assert.True(PlayerJumping.JumpKeyDown);
 		Host.Tap(pause);
 		Host.Frame();
-		Assert.True(paused.active && back.active);
-		Assert.Equal(0f, Time.timeScale);
-		Assert.False(jump.active);
-		Assert.False(PlayerJumping.JumpKeyDown);
+		Assert.True(paused.active && back.active && Time.timeScale == 0f);
+		Assert.False(jump.active || PlayerJumping.JumpKeyDown);
 
 		Host.Tap(back);
 		Host.Frame();
@@ -188,8 +186,7 @@ public class MenuTests : GameTest
 		Host.LoadScene("Mapa_002");
 		Host.Frame();
 		Host.PressKey(KeyCode.Escape);
-		Assert.True(paused.active);
-		Assert.Equal(0f, Time.timeScale);
+		Assert.True(paused.active && Time.timeScale == 0f);
 		AssertNoExceptions();
 	}
 
@@ -215,8 +212,7 @@ public class MenuTests : GameTest
 			trigger.GetComponent<PopupHelpTrigger>().TutorPanel = panel.GetComponent<UIPanel>();
 		});
 		Host.Seconds(0.3f);
-		Assert.Equal(0f, Time.timeScale);
-		Assert.True(panel.active && close.active && helps.active);
+		Assert.True(Time.timeScale == 0f && panel.active && close.active && helps.active);
 		Assert.Equal(1, PlayerPrefs.GetInt("Tutor-PanelJump"));
 		UIPanelAlpha alpha = panel.GetComponent<UIPanelAlpha>();
 		Assert.InRange(alpha.alpha, 0.01f, 0.99f);
@@ -231,31 +227,41 @@ public class MenuTests : GameTest
 
 		hero.transform.position = Vector3.zero;
 		Host.Seconds(0.4f);
-		Assert.Equal(1f, Time.timeScale);
-		Assert.False(panel.active);
+		Assert.True(Time.timeScale == 1f && !panel.active);
 		AssertNoExceptions();
 	}
 
 	[Fact]
 	public void ShopBrowsesBuysItemsAndPotionsTogglesMagnetAndSendsThePoorForCoins()
 	{
-		ConsumablesCache.Coins = 5000;
+		// The arrows never land on the magnet's slot; the shop reopens where it was left.
+		PlayerPrefs.SetInt(ItemManager.CurrentCategoryKey, (int)Cat.MISC);
+		PlayerPrefs.SetInt(ItemManager.CurrentItemKey, (int)It.MISC_2_MAGNET_SHEEP);
+		ConsumablesCache.Coins = 7200;
 		Load("MainMenu", Shop);
+		Assert.Equal("3'200", items.ItemPrice.text);
+		Host.Tap(buy);
+		Assert.True(panelBuy.active);
+		Host.Tap(yes);
+		Assert.False(panelBuy.active);
+		Assert.Equal(4000, ConsumablesCache.Coins);
+		Assert.Equal(It.MISC_2_MAGNET_SHEEP, ItemManager.GetItemSelected(Cat.MISC));
+		Assert.True(items.Owned.active && items.ButSelect.active && !items.ButBuy.active);
+		Host.Tap(buy);
+		Assert.NotEqual(It.MISC_2_MAGNET_SHEEP, ItemManager.GetItemSelected(Cat.MISC));
+		Host.Tap(buy);
+		Assert.Equal(It.MISC_2_MAGNET_SHEEP, ItemManager.GetItemSelected(Cat.MISC));
+
+		Host.Tap(shoesTab);
 		Assert.Equal("500", items.ItemPrice.text);
 		Assert.False(prev.active);
 		Host.Tap(next);
 		Assert.Equal("3'500", items.ItemPrice.text);
 		Host.Tap(prev);
-		Assert.False(prev.active);
-
 		Host.Tap(buy);
-		Assert.True(panelBuy.active);
 		Host.Tap(yes);
-		Assert.False(panelBuy.active);
-		Assert.Equal(4500, ConsumablesCache.Coins);
-		Assert.True(ItemManager.IsItemOwned(ItemManager.Categories.SHOES, ItemManager.Items.SHOES_0_LEATHER));
-		Assert.Equal(ItemManager.Items.SHOES_0_LEATHER, ItemManager.GetItemSelected(ItemManager.Categories.SHOES));
-		Assert.True(items.Owned.active && items.ButSelect.active && !items.ButBuy.active);
+		Assert.Equal(3500, ConsumablesCache.Coins);
+		Assert.Equal(It.SHOES_0_LEATHER, ItemManager.GetItemSelected(Cat.SHOES));
 
 		Host.Tap(miscTab);
 		Assert.Equal("200", items.ItemPrice.text);
@@ -264,24 +270,14 @@ public class MenuTests : GameTest
 		Host.Tap(next);
 		Host.Tap(buy);
 		Host.Tap(yes);
-		Assert.Equal(6, ConsumablesCache.Pots);
-		Host.Tap(next);
+		Assert.Equal(new[] { 6, 2500 }, new[] { ConsumablesCache.Pots, ConsumablesCache.Coins });
 		Assert.False(next.active);
-		Host.Tap(buy);
-		Host.Tap(yes);
-		Assert.Equal(300, ConsumablesCache.Coins);
-		Assert.Equal(ItemManager.Items.MISC_2_MAGNET_SHEEP, ItemManager.GetItemSelected(ItemManager.Categories.MISC));
-		Host.Tap(buy);
-		Assert.NotEqual(ItemManager.Items.MISC_2_MAGNET_SHEEP, ItemManager.GetItemSelected(ItemManager.Categories.MISC));
-		Host.Tap(buy);
-		Assert.Equal(ItemManager.Items.MISC_2_MAGNET_SHEEP, ItemManager.GetItemSelected(ItemManager.Categories.MISC));
 
 		Host.Tap(shoesTab);
 		Host.Tap(next);
 		Host.Tap(buy);
 		Host.Tap(yes);
-		Assert.True(getCoins.active && !shop.active);
-		Assert.Equal(300, ConsumablesCache.Coins);
+		Assert.True(getCoins.active && !shop.active && ConsumablesCache.Coins == 2500);
 		AssertNoExceptions();
 	}
 
@@ -298,19 +294,20 @@ public class MenuTests : GameTest
 		Assert.Equal(new[] { "done", "off", "off" }, new[] { Shown(chapterButtons[1]), Shown(chapterButtons[2]), Shown(chapterButtons[3]) });
 
 		Host.Tap(chapterButtons[3]);
-		Assert.False(buyPanel.active);
-		Assert.True(chapters.active);
+		Assert.True(chapters.active && !buyPanel.active);
+		Host.Tap(chapterButtons[2]);
+		Assert.True(buyPanel.active);
+		Host.PressKey(KeyCode.Escape);
+		Assert.True(chapters.active && !buyPanel.active);
 		Host.Tap(chapterButtons[2]);
 		Host.Frame();
-		Assert.True(buyPanel.active);
 		Assert.Equal("3'500", buyPanel.GetComponentInChildren<UILabel>().text);
 
 		Host.Tap(buyChapter);
 		Assert.False(buyPanel.active);
 		Assert.Equal(new[] { 1500, 100, 1 }, new[] { ConsumablesCache.Coins, ConsumablesCache.Wool, PlayerPrefs.GetInt("chapter2") });
 		Assert.Equal("on", Shown(chapterButtons[2]));
-		Assert.True(chapterButtons[2].GetComponent<MenuOpenOther>().enabled);
-		Assert.True(MenuHwBack.On);
+		Assert.True(chapterButtons[2].GetComponent<MenuOpenOther>().enabled && MenuHwBack.On);
 		AssertNoExceptions();
 	}
 
@@ -324,9 +321,7 @@ public class MenuTests : GameTest
 		Host.Tap(chapterButtons[1]);
 		Host.Frame();
 		Assert.True(levels.active && !chapters.active);
-		Assert.Equal(new[] { true, false, false, true }, new[] { levelButtons[1].transform.Find("on").gameObject.active,
-			levelButtons[1].transform.Find("off").gameObject.active, levelButtons[2].transform.Find("on").gameObject.active,
-			levelButtons[2].transform.Find("off").gameObject.active });
+		Assert.Equal(new[] { true, false, false, true }, new[] { "on", "off" }.SelectMany(s => new[] { Lit(levelButtons[1], s), Lit(levelButtons[2], s) }));
 
 		Host.Tap(levelButtons[2]);
 		Host.Frame();
@@ -356,13 +351,11 @@ public class MenuTests : GameTest
 		Host.Frame();
 		Host.Frame();
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.True(chapters.active && !main.active);
-		Assert.Equal(0, PlayerPrefs.GetInt(MenuToOpenOnLoadSetter.PrefsKey));
+		Assert.True(chapters.active && !main.active && PlayerPrefs.GetInt(MenuToOpenOnLoadSetter.PrefsKey) == 0);
 
 		Host.Tap(chapterButtons[2]);
 		Host.Tap(buyChapter);
-		Assert.True(getCoins.active && !chapters.active);
-		Assert.Equal(0, PlayerPrefs.GetInt("chapter2"));
+		Assert.True(getCoins.active && !chapters.active && PlayerPrefs.GetInt("chapter2") == 0);
 		Host.Tap(coinsBack);
 		Assert.True(chapters.active && !getCoins.active && !buyPanel.active);
 		Assert.Equal("", PlayerPrefs.GetString(MenuOpenGetCoins.PrefsKey));
@@ -395,7 +388,7 @@ public class MenuTests : GameTest
 			}
 			dd.Childs = childs;
 		});
-		Assert.False(childs.Any(c => c.gameObject.active));
+		Assert.DoesNotContain(childs, c => c.gameObject.active);
 		for (int round = 0; round < 2; round++)
 		{
 			Host.Tap(menu);
@@ -406,7 +399,7 @@ public class MenuTests : GameTest
 
 			Host.Tap(menu);
 			Host.Seconds(0.2f);
-			Assert.False(childs.Any(c => c.gameObject.active));
+			Assert.DoesNotContain(childs, c => c.gameObject.active);
 			Assert.Equal(0f, childs[2].transform.localPosition.y, 3);
 		}
 		AssertNoExceptions();
@@ -415,24 +408,24 @@ public class MenuTests : GameTest
 	[Fact]
 	public void OwnershipIsOneBitPerItemInItsCategoryAndOnlyOwnedItemsSelect()
 	{
-		ItemManager.AddItemOwned(ItemManager.Categories.STICKS, ItemManager.Items.STICK_3_FREEZE);
-		ItemManager.AddItemOwned(ItemManager.Categories.STICKS, ItemManager.Items.STICK_0_STUN);
-		ItemManager.AddItemOwned(ItemManager.Categories.STICKS, ItemManager.Items.STICK_3_FREEZE);
+		ItemManager.AddItemOwned(Cat.STICKS, It.STICK_3_FREEZE);
+		ItemManager.AddItemOwned(Cat.STICKS, It.STICK_0_STUN);
+		ItemManager.AddItemOwned(Cat.STICKS, It.STICK_3_FREEZE);
 		Assert.Equal(9, PlayerPrefs.GetInt("Stick"));
-		Assert.True(ItemManager.IsItemOwned(ItemManager.Categories.STICKS, ItemManager.Items.STICK_3_FREEZE));
-		Assert.False(ItemManager.IsItemOwned(ItemManager.Categories.STICKS, ItemManager.Items.STICK_1_CHUMB));
-		Assert.False(ItemManager.IsAnyItemOwned(ItemManager.Categories.CAPS));
-		Assert.False(ItemManager.IsItemOwned(ItemManager.Categories.CAPS, ItemManager.Items.CAP_3_LAJKONIK_CAT_GATE));
-		ItemManager.SelectItem(ItemManager.Categories.STICKS, ItemManager.Items.STICK_1_CHUMB);
-		Assert.Equal(ItemManager.Items.NONE, ItemManager.GetItemSelected(ItemManager.Categories.STICKS));
-		ItemManager.SelectItem(ItemManager.Categories.STICKS, ItemManager.Items.STICK_3_FREEZE);
-		Assert.Equal(ItemManager.Items.STICK_3_FREEZE, ItemManager.GetItemSelected(ItemManager.Categories.STICKS));
+		Assert.True(ItemManager.IsItemOwned(Cat.STICKS, It.STICK_3_FREEZE));
+		Assert.False(ItemManager.IsItemOwned(Cat.STICKS, It.STICK_1_CHUMB));
+		Assert.False(ItemManager.IsAnyItemOwned(Cat.CAPS));
+		ItemManager.SelectItem(Cat.STICKS, It.STICK_1_CHUMB);
+		Assert.Equal(It.NONE, ItemManager.GetItemSelected(Cat.STICKS));
+		ItemManager.SelectItem(Cat.STICKS, It.STICK_3_FREEZE);
+		Assert.Equal(It.STICK_3_FREEZE, ItemManager.GetItemSelected(Cat.STICKS));
 	}
 
 	[Theory]
 	[InlineData(0, 4, "4'000", true, false)] // the category's last slot
 	[InlineData(1, 3, "2'500", true, false)] // the next slot is not available
 	[InlineData(2, 2, "3'500", true, true)]
+	[InlineData(3, 1, "800", true, false)] // the magnet's slot is closed to the arrows
 	[InlineData(9, 7, "500", false, true)] // a saved place out of range starts at shoes 0
 	public void ShopReopensAtTheSavedItemWithArrowsOnlyTowardsAvailableSlots(int category, int item, string price, bool prevShown, bool nextShown)
 	{

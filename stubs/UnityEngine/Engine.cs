@@ -87,7 +87,7 @@ namespace UnityEngine
 				return false;
 			IEnumerator routine = Invoke(c, name, arg) as IEnumerator;
 			if (routine != null && c is MonoBehaviour)
-				StartCoroutine((MonoBehaviour)c, routine, name);
+				StartCoroutine((MonoBehaviour)c, routine);
 			return true;
 		}
 
@@ -352,11 +352,9 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine) { return StartCoroutine(owner, routine, null); }
-
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine co = new Coroutine { owner = owner, routine = routine, method = method };
+			Coroutine co = new Coroutine { owner = owner, routine = routine };
 			if (!owner.m_gameObject.activeSelf || owner.destroyed)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");

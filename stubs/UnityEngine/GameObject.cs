@@ -58,7 +58,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 
@@ -126,9 +125,11 @@ namespace UnityEngine
 				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 
-		/// <summary>By name, or by a path of names ("Parent/Child", "/Root/Child"), among active objects.</summary>
+		/// <summary>By name, or by a path of names ("Parent/Child", "/Root/Child"), among active objects; no name finds nothing.</summary>
 		public static GameObject Find(string name)
 		{
+			if (name == null)
+				return null;
 			string[] parts = name.Split('/');
 			bool fromRoot = name.StartsWith("/");
 			List<string> path = parts.Where(p => p.Length > 0).ToList();
@@ -151,8 +152,5 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.objects.Where(g => g.activeSelf && !g.destroyed && g.tag == tag).ToArray(); }
 	}
 }

@@ -31,7 +31,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material;
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -67,7 +66,6 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		public Mesh mesh;
-		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
 	}
 
 	public class Light : Behaviour
@@ -115,6 +113,5 @@ namespace UnityEngine
 	{
 		public bool emit = true;
 		public bool enabled = true;
-		public void ClearParticles() { }
 	}
 }

@@ -81,14 +81,6 @@ namespace UnityEngine
 				c.parent = null;
 		}
 
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.m_parent)
-				if (t == parent)
-					return true;
-			return false;
-		}
-
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 local = localPosition + localRotation * Vector3.Scale(localScale, p);
