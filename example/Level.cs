@@ -30,7 +30,10 @@ public static class Level
 	{
 		GameObject go = new GameObject(name);
 		if (parent != null)
+		{
 			go.transform.parent = parent.transform;
+			go.transform.localPosition = Vector3.zero;
+		}
 		return go;
 	}
 
@@ -207,7 +210,6 @@ public static class Level
 		GameObject coin = Make("Coin", null);
 		coin.transform.position = new Vector3(x, y, 0);
 		GameObject child = Make("Pickup", coin);
-		child.transform.localPosition = Vector3.zero;
 		CoinsPickup pickup = child.AddComponent<CoinsPickup>();
 		child.GetComponent<BoxCollider>().isTrigger = true;
 		pickup.ValueInCoins = value;

@@ -51,6 +51,14 @@ public class LevelPickupTests : GameTest
 
 	static GameObject Hero { get { return GameObject.Find("CapsulePlayer"); } }
 
+	/// <summary>A child of the hero at his centre.</summary>
+	static GameObject OnHero(string name, params Type[] components)
+	{
+		GameObject go = Make(name, Hero, components);
+		go.transform.localPosition = Vector3.zero;
+		return go;
+	}
+
 	static void RunTo(float x)
 	{
 		for (int i = 0; i < 1000 && Hero.transform.position.x < x; i++)
@@ -108,11 +116,10 @@ public class LevelPickupTests : GameTest
 		{
 			GameObject model = GameObject.Find("CapsulePlayer/anim_01");
 			Box("SpikeShoes", 1.7f, 0.3f, model, "buty_kolce");
-			SphereCollider sphere = Add<SphereCollider>("SpikesSphere", GameObject.Find("CapsulePlayer"));
+			SphereCollider sphere = OnHero("SpikesSphere", typeof(SphereCollider)).GetComponent<SphereCollider>();
 			sphere.tag = "buty_kolce_sphere";
 			sphere.isTrigger = true;
 			sphere.radius = 1;
-			sphere.transform.localPosition = Vector3.zero;
 
 			kick = Box("Kicker", 5, 1).AddComponent<MonsterKickTrigger>();
 			kick.Anim = Clips(kick.gameObject, "idle", "kick");
@@ -199,13 +206,14 @@ public class LevelPickupTests : GameTest
 	public void J8_SheepAreCountedAndTheMagnetPullsThemIn()
 	{
 		PlayerPrefs.SetInt("Misc", 1 << 2);
-		PlayerPrefs.SetInt("MiscSelected", 2);
+		PlayerPrefs.SetInt("MiscSelected", 1);
 		WoolPickup high = null;
 		Course(() =>
 		{
 			GameObject.Find("WoolManager").AddComponent<WoolRotator>().AngleY = 90;
-			Make("Magnet", GameObject.Find("CapsulePlayer"), typeof(SphereCollider), typeof(ItemMagnet)).GetComponent<ItemMagnet>().Radius = 3;
-			GameObject.Find("Magnet").GetComponent<SphereCollider>().isTrigger = true;
+			GameObject magnet = OnHero("Magnet", typeof(SphereCollider), typeof(ItemMagnet));
+			magnet.GetComponent<ItemMagnet>().Radius = 3;
+			magnet.GetComponent<SphereCollider>().isTrigger = true;
 			Level.Sheep(6, 1);
 			high = Level.Sheep(14, 3.5f); // above the hero's reach
 			high.gameObject.AddComponent<WoolRotateSetter>();
@@ -219,7 +227,6 @@ public class LevelPickupTests : GameTest
 
 		Host.SetVisible(high.gameObject, true); // a sheep on screen spins with the manager's rotator
 		Host.Frames(3);
-		Console.Error.WriteLine("DBG " + GameObject.Find("WoolManager").transform.rotation.eulerAngles + " " + high.transform.rotation.eulerAngles + " " + high.gameObject.active);
 		Assert.Equal(GameObject.Find("WoolManager").transform.rotation, high.transform.rotation);
 		Assert.NotEqual(Quaternion.identity, high.transform.rotation);
 

@@ -1,10 +1,9 @@
 using System;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>J1 running, J2 jumping, J3 tumbling, J5 keys, J6 death and restart, J10 checkpoints; the rules they rest on.</summary>
-public class LevelTests : GameTest, IDisposable
+public class LevelTests : GameTest
 {
 	GameObject hero, jump, tumble;
 	PlayerMovement move;
@@ -26,6 +25,7 @@ public class LevelTests : GameTest, IDisposable
 		Load("Mapa_002", () =>
 		{
 			Level.Shared();
+			// The crouching capsule's height, as the hero's inspector sets it.
 			Level.Player(1, 1.1f).GetComponent<PlayerCrouching>().ColliderSizeNew = 1;
 			Level.Ground(-5, 60);
 			Level.Finish(58);
@@ -66,8 +66,6 @@ public class LevelTests : GameTest, IDisposable
 		Find();
 		return frames;
 	}
-
-	public void Dispose() { foreach (var l in Host.Logs) if (l.Key != LogType.Log && !l.Value.Contains("name Idle")) Console.WriteLine("DBG " + l.Key + " " + l.Value.Split('\n')[0]); }
 
 	static string Text(string label) { return GameObject.Find(label).GetComponent<UILabel>().text; }
 

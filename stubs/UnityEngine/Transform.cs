@@ -101,9 +101,16 @@ namespace UnityEngine
 		{
 			Quaternion q = Quaternion.Euler(eulerAngles);
 			if (relativeTo == Space.Self)
-				localRotation = localRotation * q;
+				localRotation = Unit(localRotation * q);
 			else
-				rotation = q * rotation;
+				rotation = Unit(q * rotation);
+		}
+
+		/// <summary>Of unit length, as Unity keeps a rotation, so turns repeated every frame do not drift.</summary>
+		static Quaternion Unit(Quaternion q)
+		{
+			float n = Mathf.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+			return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
 		}
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
 		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
