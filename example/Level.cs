@@ -74,7 +74,7 @@ public static class Level
 		player.AddComponent<PlayerJumping>();
 		player.AddComponent<PlayerHealth>().ParticleSmokePrefab = Effect("ParticleSmoke").gameObject;
 		player.AddComponent<Animation3D>().character_pointer = model.transform;
-		player.AddComponent<PlayerCrouching>();
+		player.AddComponent<PlayerCrouching>().ColliderSizeNew = 1;
 		PlayerOnGround onGround = player.AddComponent<PlayerOnGround>();
 		onGround.PlayerAnim = anim;
 		onGround.Run = GameObject.Find("ParticlesHit").GetComponent<PlayerParticlesRefs>().Run;

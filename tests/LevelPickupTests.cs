@@ -24,20 +24,18 @@ public class LevelPickupTests : GameTest
 			Level.Ground(-5, 80);
 			Level.Finish(78);
 			Make("_Analytics", null, typeof(AnalyticsSessionManager));
+			Make("GameStarter", null, typeof(GameStarter));
 			pieces();
 		});
 	}
 
-	/// <summary>A box collider object at x, y (a trigger unless solid), with an optional tag and components.</summary>
-	static GameObject Box(string name, float x, float y, GameObject parent = null, string tag = null, bool solid = false, params Type[] components)
+	/// <summary>An object with a trigger box at x, y, with an optional tag.</summary>
+	static GameObject Box(string name, float x, float y, GameObject parent = null, string tag = "Untagged")
 	{
 		GameObject go = Make(name, parent);
 		go.transform.position = new Vector3(x, y, 0);
-		go.AddComponent<BoxCollider>().isTrigger = !solid;
-		if (tag != null)
-			go.tag = tag;
-		foreach (Type t in components)
-			go.AddComponent(t);
+		go.AddComponent<BoxCollider>().isTrigger = true;
+		go.tag = tag;
 		return go;
 	}
 
@@ -59,9 +57,11 @@ public class LevelPickupTests : GameTest
 		return go;
 	}
 
+	/// <summary>Steps frames until the hero has run to x, or stopped running (the finish deactivates him).</summary>
 	static void RunTo(float x)
 	{
-		for (int i = 0; i < 1000 && Hero.transform.position.x < x; i++)
+		GameObject hero = Hero;
+		for (int i = 0; i < 1000 && hero.active && hero.transform.position.x < x; i++)
 			Host.Frame();
 	}
 
@@ -139,7 +139,8 @@ public class LevelPickupTests : GameTest
 			boom.SoundExplosion = boom.gameObject.AddComponent<AudioSource>();
 			boom.SoundExplosion.enabled = false;
 
-			passive = Box("Hedgehog", 14, 1, null, null, false, typeof(Deadly), typeof(MonsterDeathPassive)).GetComponent<Deadly>();
+			passive = Box("Hedgehog", 14, 1).AddComponent<Deadly>();
+			passive.gameObject.AddComponent<MonsterDeathPassive>();
 
 			MonsterDragonFireball dragon = Box("DragonTrigger", 18, 1).AddComponent<MonsterDragonFireball>();
 			fireball = Make("Fireball", Make("Dragon"));
@@ -153,7 +154,8 @@ public class LevelPickupTests : GameTest
 			offscreen = Box("Bat", 28, 3);
 			offscreen.AddComponent<MonsterDisableOffscreen>().Sound = offscreen.AddComponent<AudioSource>();
 
-			spikes = Box("Spikes", 36, 1.5f, null, null, false, typeof(Deadly), typeof(MonsterSpikesOuch)).GetComponent<Deadly>();
+			spikes = Box("Spikes", 36, 1.5f).AddComponent<Deadly>(); // a tall spiky one
+			spikes.gameObject.AddComponent<MonsterSpikesOuch>();
 			spikes.transform.localScale = new Vector3(1, 3, 1);
 
 			MonsterDragonZianie breath = Make("FireDragon").AddComponent<MonsterDragonZianie>();
@@ -206,7 +208,7 @@ public class LevelPickupTests : GameTest
 	public void J8_SheepAreCountedAndTheMagnetPullsThemIn()
 	{
 		PlayerPrefs.SetInt("Misc", 1 << 2);
-		PlayerPrefs.SetInt("MiscSelected", 1);
+		PlayerPrefs.SetInt("MiscSelected", 2);
 		WoolPickup high = null;
 		Course(() =>
 		{
@@ -262,6 +264,131 @@ public class LevelPickupTests : GameTest
 		Host.Seconds(0.2f);
 		Assert.Equal("105", label.text);
 		Assert.False(coin.active);
+		AssertNoExceptions();
+	}
+
+	[Fact]
+	public void J11_TheFinishCompletesTheLevelAndTheLastLevelEndsInTheOutro()
+	{
+		PlayerPrefs.SetInt("TotalGold", 50);
+		Course(() => Level.Sheep(6, 1));
+		GameObject hero = Hero, panel = GameObject.Find("Anchor Popupy").GetComponent<CrossPrefabRef>().StoredRef;
+		RunTo(80);
+		Assert.True(hero.transform.GetChild(0).animation.IsPlaying("finish"));
+		Assert.False(hero.active || panel.active);
+
+		Host.Seconds(0.7f);
+		Host.Frames(5);
+		Assert.True(panel.active);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal("1/1", panel.transform.FindChild("Label Sheeps").GetComponent<UILabel>().text);
+		Assert.Equal("60", panel.transform.FindChild("Label Gold").GetComponent<UILabel>().text);
+		Assert.Equal(new[] { 1, 1, 1, 60 }, new[] { "LevelCompleted-e1p1", "LevelWool-e1p1", "TotalWool", "TotalGold" }.Select(k => PlayerPrefs.GetInt(k)));
+
+		Host.AddScene("Outro", () => Make("Outro", null, typeof(Outro)));
+		Course(() =>
+		{
+			GameObject finish = GameObject.Find("CubeFinish");
+			finish.GetComponent<PopupFinishTrigger>().PutSheep = true;
+			PutSheep put = finish.AddComponent<PutSheep>();
+			put.enabled = false;
+			put.player = GameObject.Find("CapsulePlayer");
+		}, "Mapa_4-10");
+		RunTo(77);
+		Host.Frames(2);
+		Assert.True(GameObject.Find("anim_01").animation.IsPlaying("put_sheep") && Hero.GetComponent<PlayerMovement>().freeze_player);
+		Assert.Equal(1, PlayerPrefs.GetInt("LevelCompleted-e5p10"));
+		Host.Seconds(3.2f);
+		Assert.Equal("Outro", Application.loadedLevelName);
+		AssertNoExceptions();
+	}
+
+	[Theory]
+	[InlineData(false, false, 70)]
+	[InlineData(false, true, 23)]
+	[InlineData(true, false, 84)]
+	public void LevelCompletedBonusIsTenCoinsASheepAThirdOnARepeatTwelveInHardMode(bool hard, bool repeat, int bonus)
+	{
+		PlayerPrefs.SetInt("TotalGold", 100);
+		PlayerPrefs.SetInt(DifficultyChanger.PrefsKey, hard ? 1 : 0);
+		PlayerPrefs.SetInt("LevelCompleted-e1p1", repeat ? 1 : 0);
+		Course(() =>
+		{
+			for (int i = 0; i < 7; i++)
+				Level.Sheep(6 + 2 * i, 1);
+		});
+		RunTo(20);
+		Host.Seconds(0.2f);
+		GameObject.Find("Anchor Popupy").GetComponent<CrossPrefabRef>().StoredRef.SetActiveRecursively(true);
+
+		Assert.Equal(100 + bonus, PlayerPrefs.GetInt("TotalGold"));
+		Assert.Equal((100 + bonus).ToString(), GameObject.Find("Label Gold").GetComponent<UILabel>().text);
+		Assert.Equal(7, PlayerPrefs.GetInt("TotalWool"));
+	}
+
+	[Fact]
+	public void J14_SelectedItemsAreWornAndMapPickupsGrantItems()
+	{
+		PlayerPrefs.SetInt("Shoes", 1 << 3);
+		PlayerPrefs.SetInt("ShoeSelected", 3);
+		PlayerPrefs.SetInt("Cap", 1 << 3);
+		PlayerPrefs.SetInt("CapSelected", 3);
+		GameObject pickup = null, capPickup = null, sulphur = null;
+		Course(() =>
+		{
+			GameObject model = GameObject.Find("CapsulePlayer/anim_01");
+			foreach (string item in new[] { "shoes_00_L", "shoes_01_L", "shoes_01_R", "capForGame_04", "stick_01" })
+				Make(item, model);
+			ItemCapsSetter caps = Add<ItemCapsSetter>("capForGame_01", model);
+			caps.AnimName = "crouching";
+			caps.ItemTag = "czapka_watchmen";
+			Hero.AddComponent<ItemIngame>();
+			OnHero("ItemCaps", typeof(SphereCollider), typeof(ItemCapsDisabler)).GetComponent<SphereCollider>().isTrigger = true;
+			OnHero("SpikesSphere", typeof(ItemSpikesSphereDisabler));
+			OnHero("Stun", typeof(ItemStunning)).GetComponent<ItemStunning>().Collider = Add<BoxCollider>("StunBox");
+
+			ItemPickup grant = (pickup = Box("StickPickup", 24, 1)).AddComponent<ItemPickup>();
+			grant.Category = ItemManager.Categories.STICKS;
+			grant.ItemOnMap = Make("stick_map", pickup);
+			grant.Particles = Add<ParticleSystem>("Sparks", pickup);
+			grant.Particles.gameObject.active = false;
+			pickup.AddComponent<OwnedItemOnMapDisabler>().Category = ItemManager.Categories.STICKS;
+			(capPickup = Box("CapPickup", 26, 1)).AddComponent<OwnedItemOnMapDisabler>().Category = ItemManager.Categories.CAPS;
+			(sulphur = Box("Sulphur", 28, 1)).AddComponent<SulphurPickup>().Particles = Add<ParticleSystem>("Smoke", null);
+			sulphur.GetComponent<SulphurPickup>().Particles.gameObject.active = false;
+		});
+		// Worn: the selected shoes and cap, hair hidden under the cap; the others and the unowned stick hidden.
+		Assert.Equal("shoes_01_L shoes_01_R capForGame_01", string.Join(" ", new[] { "shoes_00_L", "shoes_01_L", "shoes_01_R", "capForGame_04", "capForGame_01", "stick_01", "hair_01" }.Where(n => GameObject.Find(n) != null)));
+		Assert.True(GameObject.Find("SpikesSphere") != null && GameObject.Find("ItemCaps").CompareTag("czapka_watchmen"));
+		Assert.False(capPickup.active); // a cap is owned already
+		Assert.True(pickup.active);
+
+		BoxCollider stun = GameObject.Find("StunBox").GetComponent<BoxCollider>(); // the stun box under the feet works while falling
+		Assert.Equal(Hero.transform, stun.transform.parent);
+		RunTo(3);
+		Assert.False(stun.enabled);
+
+		SphereCollider capsCollider = GameObject.Find("ItemCaps").GetComponent<SphereCollider>();
+		Assert.False(capsCollider.enabled);
+		Host.Press(GameObject.Find("Button Tumble"), true); // the cap's collider works while the tumble plays
+		Host.Frames(2);
+		Assert.True(capsCollider.enabled);
+		Host.Press(GameObject.Find("Button Tumble"), false);
+		Host.Frames(2);
+		Assert.False(capsCollider.enabled);
+
+		Host.Tap(GameObject.Find("Button Jump"));
+		for (int i = 0; i < 200 && Hero.GetComponent<PlayerMovement>().current_mode != playerStates.Falling; i++)
+			Host.Frame();
+		Host.Frame();
+		Assert.True(stun.enabled);
+
+		RunTo(29); // the pickup grants stick 0 and selects it; sulphur is picked up
+		Assert.True(ItemManager.IsItemOwned(ItemManager.Categories.STICKS, ItemManager.Items.STICK_0_STUN));
+		Assert.Equal(0, PlayerPrefs.GetInt("StickSelected", -1));
+		Assert.False(GameObject.Find("stick_map") != null || sulphur.active);
+		Assert.True(GameObject.Find("Sparks") != null && GameObject.Find("Smoke") != null);
+		Assert.False(stun.enabled);
 		AssertNoExceptions();
 	}
 }

@@ -26,7 +26,7 @@ public class LevelTests : GameTest
 		{
 			Level.Shared();
 			// The crouching capsule's height, as the hero's inspector sets it.
-			Level.Player(1, 1.1f).GetComponent<PlayerCrouching>().ColliderSizeNew = 1;
+			Level.Player(1, 1.1f);
 			Level.Ground(-5, 60);
 			Level.Finish(58);
 			if (extra != null)
