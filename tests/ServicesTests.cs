@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>J24 buy coins, J28 analytics, J29 time limit and update check, and the rules they rest on.</summary>
 public class ServicesTests : GameTest, IDisposable
 {
-	const string Bundle = "com.qualaza.sheep";
+	const string Bundle = "com.example.sheep";
 
 	public ServicesTests()
 	{
