@@ -20,6 +20,7 @@ namespace UnityEngine
 			Application.Reset();
 			Time.Reset();
 			Input.Reset();
+			Random.source = new System.Random(1);
 			PlayerPrefs.DeleteAll();
 			Resources.assets.Clear();
 			GUI.EndFrame();
