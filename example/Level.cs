@@ -109,7 +109,6 @@ public static class Level
 		FpsScript fpsScript = fps.AddComponent<FpsScript>();
 		fpsScript.Text = fps.AddComponent<GUIText>();
 		fpsScript.TextBevel = Make("Bevel", fps).AddComponent<GUIText>();
-		fpsScript.TextBevel.material = new Material("");
 		GameObject guiCamera = Make("Camera", Make("GUI Root (2D)", shared));
 		GameObject popups = Make("Anchor Popupy", guiCamera);
 

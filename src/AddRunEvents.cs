@@ -18,5 +18,6 @@ public class AddRunEvents : MonoBehaviour
     /// </summary>
     void PlayStepSound()
     {
+        audio.Play();
     }
 }

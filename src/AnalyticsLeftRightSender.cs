@@ -8,11 +8,11 @@ internal class AnalyticsLeftRightSender : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reports the stored button side; a missing key reads as 0 and is sent as left.
+	/// Reports the stored button side; a missing key reads as 1 and is sent as right.
 	/// </summary>
 	public static void SendCurrent(string action)
 	{
-		bool right = PlayerPrefs.GetInt(JumpActionOnRight.PrefsKey, 0) == 1;
+		bool right = PlayerPrefs.GetInt(JumpActionOnRight.PrefsKey, 1) == 1;
 		AnalyticsWrapper.SendEvent("Stats", "LeftRight" + action, right ? "right" : "left");
 	}
 }

@@ -23,7 +23,7 @@ public class DateTimeBlock : MonoBehaviour
 		}
 		if (Y != 1)
 		{
-			if (DateTime.UtcNow >= new DateTime(Y, M, D, H, 0, 0))
+			if (DateTime.UtcNow >= new DateTime(Y, 1, 1).AddMonths(M - 1).AddDays(D - 1).AddHours(H))
 			{
 				AnalyticsWrapper.SendEvent("Time limit", "Exit", "Time limit exceeded");
 				Application.Quit();

@@ -39,9 +39,9 @@ public class GradientBackground : MonoBehaviour
         float h = 2 * far * Mathf.Tan(camera.fieldOfView * 0.5f * Mathf.Deg2Rad);
         float w = h * camera.aspect;
         float left = w / 2;
-        // Rows go down from 0 by step and the plane is raised by h/2. With n = 2 the rows land at
-        // +h/2 and -h/2, filling the view exactly.
-        float step = ((h / n) * 2);
+        // Rows go down from 0 by step and the plane is raised by h/2, so the rows run from +h/2 to
+        // -h/2, filling the view exactly.
+        float step = (h / (n - 1));
 
         for (int i = 0; i < vertices.Length; i += 2)
         {

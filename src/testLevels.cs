@@ -79,6 +79,8 @@ public class TestLevels : MonoBehaviour
 		if (m_currentLevel == m_levels.Length-1)
 		{
 			Debug.LogError("Test ended");
+			enabled = false;
+			return;
 		}
 
 		if (Time.timeSinceLevelLoad >= Timer)

@@ -135,6 +135,9 @@ public class AppTests : GameTest
 		Assert.Equal("Mapa_002", Application.loadedLevelName);
 		Host.Seconds(1.1f);
 		Assert.Equal("Mapa_003", Application.loadedLevelName);
+		Host.Seconds(60);
+		Assert.Equal("Mapa_4-10", Application.loadedLevelName);
+		Assert.Single(Host.Logs, l => l.Value == "Test ended");
 		AssertNoExceptions();
 	}
 

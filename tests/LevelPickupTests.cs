@@ -119,7 +119,7 @@ public class LevelPickupTests : GameTest
 			SphereCollider sphere = OnHero("SpikesSphere", typeof(SphereCollider)).GetComponent<SphereCollider>();
 			sphere.tag = "buty_kolce_sphere";
 			sphere.isTrigger = true;
-			sphere.radius = 1;
+			sphere.radius = 0.9f;
 
 			kick = Box("Kicker", 5, 1).AddComponent<MonsterKickTrigger>();
 			kick.Anim = Clips(kick.gameObject, "idle", "kick");
@@ -154,9 +154,8 @@ public class LevelPickupTests : GameTest
 			offscreen = Box("Bat", 28, 3);
 			offscreen.AddComponent<MonsterDisableOffscreen>().Sound = offscreen.AddComponent<AudioSource>();
 
-			spikes = Box("Spikes", 36, 1.5f).AddComponent<Deadly>(); // a tall spiky one
+			spikes = Box("Spikes", 36, 0.5f).AddComponent<Deadly>(); // low ones on the ground
 			spikes.gameObject.AddComponent<MonsterSpikesOuch>();
-			spikes.transform.localScale = new Vector3(1, 3, 1);
 
 			MonsterDragonZianie breath = Make("FireDragon").AddComponent<MonsterDragonZianie>();
 			breath.Fire = fire = Make("Fire", breath.gameObject);
@@ -232,6 +231,8 @@ public class LevelPickupTests : GameTest
 		Assert.Equal(GameObject.Find("WoolManager").transform.rotation, high.transform.rotation);
 		Assert.NotEqual(Quaternion.identity, high.transform.rotation);
 
+		RunTo(12); // within the magnet's radius though still ahead and above: pulled in
+		Assert.True(high.transform.position.x < 13.5f && high.transform.position.y < 3);
 		RunTo(16);
 		Host.Seconds(0.2f);
 		Assert.Equal("2", label.text);

@@ -119,7 +119,7 @@ public class MenuExtrasTests : GameTest
 	[Fact]
 	public void ChosenLanguageIsSavedItsFlagSpinsAndAtlasesAreSwapped()
 	{
-		UIAtlas eng = Add<UIAtlas>("eng-Menu"), pol = Add<UIAtlas>("pol-Menu"), menu = null;
+		UIAtlas eng = Add<UIAtlas>("eng-Menu"), pol = Add<UIAtlas>("pol-Menu");
 		foreach (UIAtlas a in new[] { eng, pol })
 		{
 			Host.MakePrefab(a.gameObject);
@@ -133,21 +133,24 @@ public class MenuExtrasTests : GameTest
 			polFlag = Make("pol", flags, typeof(LanguageChanger), typeof(RotateSelectedLanguage));
 			foreach (GameObject f in new[] { engFlag, polFlag })
 				f.GetComponent<LanguageChanger>().NewLanguage = f.GetComponent<RotateSelectedLanguage>().language = f.name;
-			menu = Add<UIAtlas>("Menu");
 			NGUISpriteLocalizer logo = Add<NGUISpriteLocalizer>("Logo");
-			logo.GetComponent<UISprite>().atlas = menu;
+			logo.GetComponent<UISprite>().atlas = eng; // the scene holds the English art
 			logo.OnStart = false;
 		});
-		Assert.Same(eng, menu.replacement);
+		Assert.Null(eng.replacement);
 		Assert.NotEqual(0f, engFlag.transform.eulerAngles.y);
 
 		Host.Tap(polFlag);
 		Host.Frames(5);
 		Assert.Equal("pol", PlayerPrefs.GetString("GameLanguage"));
-		Assert.Same(pol, menu.replacement);
+		Assert.Same(pol, eng.replacement);
 		Assert.Equal(0f, engFlag.transform.eulerAngles.y);
 		Assert.Equal(345f, polFlag.transform.eulerAngles.y, 2);
-		AssertNoExceptions();
+
+		Host.Tap(engFlag);
+		Host.Frame();
+		Assert.Null(eng.replacement);
+		Assert.DoesNotContain(Host.Logs, l => l.Key == LogType.Error || l.Key == LogType.Exception);
 	}
 
 	[Fact]
@@ -258,7 +261,6 @@ public class MenuExtrasTests : GameTest
 			FpsScript readout = Make("GUI Text Fps", null, typeof(GUIText), typeof(FpsScript)).GetComponent<FpsScript>();
 			text = readout.Text = readout.guiText;
 			readout.TextBevel = Make("Bevel", readout.gameObject, typeof(GUIText)).guiText;
-			readout.TextBevel.material = new Material("");
 			fps = Make("Fps", root, typeof(FpsEnabler));
 			ScreenshotSaver saver = Add<ScreenshotSaver>("Screenshot", root);
 			saver.CloseBeforeScreen = root;
@@ -294,22 +296,28 @@ public class MenuExtrasTests : GameTest
 	[InlineData("quad")]
 	[InlineData("pulsers")]
 	[InlineData("cloud")]
+	[InlineData("cave")]
 	[InlineData("title")]
 	[InlineData("demo")]
+	[InlineData("steps")]
 	public void LookAndFeelHelpersDoWhatTheirCodeSays(string helper)
 	{
 		if (helper == "gradient")
 		{
-			Camera cam = Add<Camera>("Main Camera");
-			cam.far = 101;
-			cam.fieldOfView = 90; // 200 high at 100 away
-			cam.gameObject.AddComponent<GradientBackground>();
+			Camera cam = null;
+			Load("MainMenu", () =>
+			{
+				cam = Add<Camera>("Main Camera");
+				cam.far = 101;
+				cam.fieldOfView = 90; // 200 high at 100 away
+				cam.gameObject.AddComponent<GradientBackground>().ColorsArray = new[] { Color.cyan, Color.magenta, Color.white };
+			});
 			Transform plane = cam.transform.Find("Gradient Plane");
 			Mesh m = plane.GetComponent<MeshFilter>().mesh;
-			Assert.Equal(new[] { 0, 1, 2, 1, 3, 2 }, m.triangles);
-			Assert.Equal(Color.magenta, m.colors[3]);
-			Assert.Equal(100f, plane.TransformPoint(m.vertices[0]).y, 3);
-			Assert.Equal(-100f, plane.TransformPoint(m.vertices[3]).y, 3);
+			Assert.Equal(new[] { 0, 1, 2, 1, 3, 2, 2, 3, 4, 3, 5, 4 }, m.triangles);
+			Assert.Equal(Color.white, m.colors[5]);
+			for (int row = 0; row < 3; row++) // top to bottom of the view
+				Assert.Equal(100f - 100f * row, plane.TransformPoint(m.vertices[2 * row + 1]).y, 3);
 			Assert.Equal(CameraClearFlags.Depth, cam.clearFlags);
 		}
 		else if (helper == "quad")
@@ -339,19 +347,44 @@ public class MenuExtrasTests : GameTest
 		}
 		else if (helper == "cloud")
 		{
-			Rigidbody hero = null;
+			Rigidbody[] heroes = new Rigidbody[2];
+			BoxCollider high = null;
 			Load("Mapa_002", () =>
 			{
-				BoxCollider real = Add<BoxCollider>("Cloud");
-				real.gameObject.layer = LayerMask.NameToLayer("platforma");
-				real.gameObject.AddComponent<CloudCollisionDetector>().RealCollider = real;
-				hero = Make("CapsulePlayer", null, typeof(CapsuleCollider), typeof(Rigidbody)).rigidbody;
-				hero.tag = "Player";
-				hero.transform.position = new Vector3(0, -2.5f, 0);
-				hero.velocity = new Vector3(0, 12, 0);
+				for (int i = 0; i < 2; i++)
+				{
+					BoxCollider real = Add<BoxCollider>("Cloud");
+					real.transform.position = new Vector3(10 * i, 0, 0);
+					real.gameObject.layer = LayerMask.NameToLayer("platforma");
+					real.gameObject.AddComponent<CloudCollisionDetector>().RealCollider = high = real;
+					heroes[i] = Make("CapsulePlayer", null, typeof(CapsuleCollider), typeof(Rigidbody)).rigidbody;
+					heroes[i].tag = "Player";
+				}
+				heroes[0].transform.position = new Vector3(0, -2.5f, 0);
+				heroes[0].velocity = new Vector3(0, 12, 0);
+				heroes[1].transform.position = new Vector3(10, 3, 0);
 			});
 			Host.Seconds(0.5f);
-			Assert.True(hero.transform.position.y > 1.5f && hero.velocity.y > 0); // up through the cloud from below
+			Assert.True(heroes[0].transform.position.y > 1.5f && heroes[0].velocity.y > 0); // up through the cloud from below
+			Host.Seconds(0.5f);
+			Assert.Equal(1.5f, heroes[1].transform.position.y, 2); // down onto one from above: it turns solid under him
+			Assert.True(!high.isTrigger && high.gameObject.layer == 0 && heroes[1].velocity.y == 0);
+		}
+		else if (helper == "cave")
+		{
+			Host.SetGraphicsDevice("Stand-in renderer", "OpenGL ES-CM 1.1");
+			Light[] lights = new Light[2];
+			GameObject cave = null;
+			Load("Mapa_4-3", () => // chapter 5
+			{
+				GameObject all = Make("AllLights");
+				lights[0] = Add<Light>("Ambient", all);
+				lights[1] = Add<Light>("Torch", all);
+				lights[0].gameObject.active = lights[1].gameObject.active = false;
+				cave = Make("Cave lights", null, typeof(EnableLightOnCaveLevels));
+			});
+			Assert.True(lights[0].gameObject.active && lights[1].gameObject.active && !cave.active); // an old device lights the cave
+			Assert.Equal(new[] { 0.39f, 0.98f }, new[] { lights[0].intensity, lights[1].intensity });
 		}
 		else if (helper == "title")
 		{
@@ -367,6 +400,19 @@ public class MenuExtrasTests : GameTest
 			Assert.True(show.transform.childCount == 2 && show.City && show.LabelLevel.text == " 7");
 			Assert.Equal(-10f, show.City.transform.localPosition.x, 3);
 			Assert.Equal(60f, show.LabelLevel.transform.localPosition.x, 3); // the title's right edge plus the label's width
+		}
+		else if (helper == "steps")
+		{
+			Animation anim = Make("anim_01", null, typeof(Animation)).animation;
+			anim.AddClip(new AnimationClip { length = 6 }, "run");
+			anim.gameObject.AddComponent<AudioSource>().clip = new AudioClip { length = 0.5f };
+			anim.audio.playOnAwake = false;
+			anim.gameObject.AddComponent<AddRunEvents>();
+			anim.Play("run");
+			Host.Seconds(4.9f);
+			Assert.False(anim.audio.isPlaying);
+			Host.Seconds(0.2f);
+			Assert.True(anim.audio.isPlaying); // the run clip's event at 5 s
 		}
 		else
 		{

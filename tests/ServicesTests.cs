@@ -138,8 +138,7 @@ public class ServicesTests : GameTest, IDisposable
 	public void AnalyticsSessionStartsOnceAndForwardsEventsViewsErrorsAndQuit()
 	{
 		PlayerPrefs.SetString(LanguageChanger.PrefsKey, "pl");
-		PlayerPrefs.SetInt(DifficultyChanger.PrefsKey, 1);
-		PlayerPrefs.SetInt(JumpActionOnRight.PrefsKey, 1);
+		PlayerPrefs.SetInt(DifficultyChanger.PrefsKey, 1); // the button side is not set: a new install's right
 		GameObject button = null;
 		Action build = () =>
 		{
@@ -194,7 +193,7 @@ public class ServicesTests : GameTest, IDisposable
 	[Fact]
 	public void TimeLimitQuitsPastItsDateAndAUserIdsRefusedUpdateCheckQuits()
 	{
-		Func<int, string, DateTimeBlock> start = (year, user) =>
+		Func<int, int, string, DateTimeBlock> start = (year, month, user) =>
 		{
 			Host.Reset();
 			ResetStatics();
@@ -204,7 +203,7 @@ public class ServicesTests : GameTest, IDisposable
 				Analytics();
 				block = Add<DateTimeBlock>("TimeLimit");
 				block.Y = year;
-				block.M = 12;
+				block.M = month;
 				block.D = 31;
 				block.H = 23;
 				block.UserId = user;
@@ -212,21 +211,22 @@ public class ServicesTests : GameTest, IDisposable
 			return block;
 		};
 
-		start(1, "");
+		start(1, 12, "");
 		Host.Frames(5);
 		Assert.False(Host.Quitted);
 		Assert.Empty(WWW.Requests);
 
-		// Past by year though not by month, day or hour of today.
-		start(2000, "");
+		// 31 April 2020, the 1st of May: past by year though not by day or hour of today.
+		start(2020, 4, "");
 		Assert.Equal("Time limit/Exit/Time limit exceeded", Sent("sendEvent").Last());
 		Assert.True(Host.Quitted);
 
-		start(1, "player-7");
+		start(1, 12, "player-7");
 		Assert.Equal(Convert.ToBase64String(Encoding.UTF8.GetBytes("player-7")), WWW.Requests.Single().Field("gaQZGBKPAw"));
 		Assert.False(Host.Quitted);
 		Host.Frame();
 		Assert.True(Host.Quitted);
+		Assert.Single(AndroidJavaObject.Calls, c => c.Method == "dispatch"); // quit once, though refused twice
 		AssertNoExceptions();
 	}
 }

@@ -45,12 +45,14 @@ public class UIAtlas : MonoBehaviour
 		set { m_coordinates = value; }
 	}
 
-	/// <summary>The atlas that answers in this one's place; one that leads back to this atlas is refused.</summary>
+	/// <summary>The atlas that answers in this one's place; the atlas itself means none, another that leads back to it is refused.</summary>
 	public UIAtlas replacement
 	{
 		get { return m_replacement; }
 		set
 		{
+			if (value == this)
+				value = null;
 			for (UIAtlas a = value; a != null; a = a.m_replacement)
 			{
 				if (a == this)

@@ -155,7 +155,6 @@ namespace UnityEngine
 					AddComponent(go, rc.m_Type0);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = go;
-			c.name = go.name;
 			go.components.Add(c);
 			if (go.activeSelf && !go.prefab && !go.deferAwake && go.transform != null)
 			{

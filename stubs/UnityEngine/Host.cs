@@ -32,6 +32,7 @@ namespace UnityEngine
 			DisplayMetricsAndroid.Density = 160f;
 			Screen.width = 1280;
 			Screen.height = 720;
+			SetGraphicsDevice("Stand-in renderer", "OpenGL ES 2.0 stand-in");
 			Quitted = false;
 			OpenedUrls.Clear();
 			Screenshots.Clear();
@@ -44,6 +45,13 @@ namespace UnityEngine
 		{
 			Screen.width = width;
 			Screen.height = height;
+		}
+
+		/// <summary>The device's renderer and its graphics API version, as SystemInfo answers them.</summary>
+		public static void SetGraphicsDevice(string name, string version)
+		{
+			SystemInfo.graphicsDeviceName = name;
+			SystemInfo.graphicsDeviceVersion = version;
 		}
 
 		/// <summary>Names a scene of the build with the code that builds it.</summary>

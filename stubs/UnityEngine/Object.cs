@@ -12,7 +12,7 @@ namespace UnityEngine
 		string m_name = "";
 		internal bool destroyed;
 
-		public string name
+		public virtual string name
 		{
 			get { return m_name; }
 			set { m_name = value; }
@@ -55,6 +55,8 @@ namespace UnityEngine
 		internal bool awoken, started, running;
 
 		public GameObject gameObject { get { return m_gameObject; } }
+		/// <summary>Its GameObject's name, read and written.</summary>
+		public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
 		public Transform transform { get { return m_gameObject.transform; } }
 		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }

@@ -1,7 +1,8 @@
 // Stand-in for Unity 3.5's physics (Rigidbody, the colliders, Collision, ContactPoint, RaycastHit, Physics, ForceMode,
 // LayerMask): axis-aligned boxes from each collider's center, size, radius and height and its transform's position and
 // scale (rotation ignored). Bodies move by their velocity, are pushed out of solid colliders along the shortest axis,
-// and get the trigger and collision messages; no real physics engine runs.
+// and get the trigger and collision messages (a sphere or capsule meets a trigger within its radius of its box); rays
+// hit triggers too; no real physics engine runs.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -345,9 +346,10 @@ namespace UnityEngine
 		/// <summary>
 		/// Whether a's box overlaps or touches b's; normal is the shortest way out for a (pointing from b towards a,
 		/// y first on a tie, then x, then z), depth how far a is in along it (0 or less when it only touches), point the
-		/// contact on b's face. A capsule or sphere is round: it touches across an axis only while its center lies
-		/// within the other box along its round axes (a capsule's x and z, a sphere's all three), so a round body
-		/// stands on a box only while its center is over it, and its contact lies straight under its center.
+		/// contact on b's face. A capsule or sphere is round: against a solid it touches across an axis only while its
+		/// center lies within the other box along its round axes (a capsule's x and z, a sphere's all three), so a round
+		/// body stands on a box only while its center is over it, and its contact lies straight under its center; in a
+		/// trigger pair it touches while its center (a capsule's axis) is within its radius of the other box.
 		/// </summary>
 		static bool Touching(Collider a, Collider b, out Vector3 normal, out float depth, out Vector3 point)
 		{
@@ -356,6 +358,8 @@ namespace UnityEngine
 			normal = Vector3.up;
 			depth = float.MaxValue;
 			point = Vector3.zero;
+			if ((a.isTrigger || b.isTrigger) && (Round(a) || Round(b)))
+				return Round(a) ? Within(ba, bb) : Within(bb, ba);
 			int axis = 1;
 			int[] order = { 1, 0, 2 };
 			foreach (int k in order)
@@ -401,6 +405,18 @@ namespace UnityEngine
 			}
 			return true;
 		}
+
+		/// <summary>Whether a round collider's center, a capsule's the segment of its axis, lies within its radius of the box.</summary>
+		static bool Within(Bounds round, Bounds box)
+		{
+			float r = round.extents.x, half = round.extents.y - r;
+			Vector3 c = round.center;
+			float dx = Gap(c.x, c.x, box.min.x, box.max.x), dy = Gap(c.y - half, c.y + half, box.min.y, box.max.y), dz = Gap(c.z, c.z, box.min.z, box.max.z);
+			return dx * dx + dy * dy + dz * dz <= (r + Touch) * (r + Touch);
+		}
+
+		/// <summary>How far the span lo..hi stands from the span min..max, 0 where they meet.</summary>
+		static float Gap(float lo, float hi, float min, float max) { return Mathf.Max(0f, Mathf.Max(min - hi, lo - max)); }
 
 		static bool Round(Collider c) { return c is CapsuleCollider || c is SphereCollider; }
 
@@ -495,8 +511,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// The nearest enabled, non-trigger collider on an active object whose layer is in the mask, within distance
-		/// along the ray. A collider that holds the origin is not hit, as in Unity.
+		/// The nearest enabled collider on an active object whose layer is in the mask, within distance along the ray,
+		/// triggers too (Unity 3.5's "Raycasts Hit Triggers"). A collider that holds the origin is not hit, as in Unity.
 		/// </summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
 		{
@@ -508,7 +524,7 @@ namespace UnityEngine
 			Collider nearest = null;
 			foreach (Collider c in Object.FindObjectsOfType(typeof(Collider)))
 			{
-				if (!c.Live || c.isTrigger || (layerMask & (1 << (c.gameObject.layer & 31))) == 0)
+				if (!c.Live || (layerMask & (1 << (c.gameObject.layer & 31))) == 0)
 					continue;
 				float t;
 				if (Enter(c.bounds, origin, dir, out t) && t <= distance && t < best)

@@ -77,7 +77,8 @@ namespace UnityEngine
 	public class GUIText : Behaviour
 	{
 		public string text = "";
-		public Material material;
+		/// <summary>The text's font material.</summary>
+		public Material material = new Material("");
 	}
 
 	public static class GUI

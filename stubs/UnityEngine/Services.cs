@@ -119,8 +119,11 @@ namespace UnityEngine
 			pendingAdditive = additive;
 		}
 
+		/// <summary>The player quits once: the first call sends OnApplicationQuit, later ones do nothing.</summary>
 		public static void Quit()
 		{
+			if (Host.Quitted)
+				return;
 			Engine.BroadcastAll("OnApplicationQuit", null);
 			Host.Quitted = true;
 		}
@@ -209,9 +212,9 @@ namespace UnityEngine
 	public static class SystemInfo
 	{
 		public static string deviceName { get { return "Stand-in device"; } }
-		public static string graphicsDeviceName { get { return "Stand-in renderer"; } }
+		public static string graphicsDeviceName { get; internal set; } = "Stand-in renderer";
 		public static string graphicsDeviceVendor { get { return "Stand-in"; } }
-		public static string graphicsDeviceVersion { get { return "OpenGL ES 2.0 stand-in"; } }
+		public static string graphicsDeviceVersion { get; internal set; } = "OpenGL ES 2.0 stand-in";
 		public static int graphicsShaderLevel { get { return 20; } }
 	}
 }
