@@ -54,6 +54,6 @@ internal class AnalyticsEventSender : MonoBehaviour
 	void SendEvent()
 	{
 		// A label of "this" is replaced by the game object's name.
-		AnalyticsWrapper.SendEvent(EventCategory, EventAction, EventLabel == "this" ? name : EventLabel);
+		AnalyticsWrapper.SendEvent(EventCategory, EventAction, EventLabel == "this" ? name : EventLabel, EventValue);
 	}
 }

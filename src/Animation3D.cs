@@ -107,7 +107,7 @@ public class Animation3D : MonoBehaviour {
         if (animations[ani].blend_animation)
         {
 
-            character_pointer.GetComponent<Animation>().CrossFade(animations[ani].clipname, 1000, PlayMode.StopSameLayer);
+            character_pointer.GetComponent<Animation>().CrossFade(animations[ani].clipname, 0.3f, PlayMode.StopSameLayer);
         }
         else
         {

@@ -29,8 +29,8 @@ public class CoinsPickup : MonoBehaviour
 	{
 		if (other.gameObject.tag == "Player" && !PlayerHealth.IsDead)
 		{
-			// A coroutine can start again if the player re-enters during the delay, counting the
-			// coin twice.
+			// A re-entry during the delay starts another coroutine; the first to end deactivates the
+			// coin, which stops the others, so the coin counts once.
 			StartCoroutine(Pickup());
 		}
 	}

@@ -76,7 +76,7 @@ public class Deadly : MonoBehaviour
 	
 	private void OnTriggerStay(Collider other) 
 	{
-		if (BatMode)
+		if (BatMode && other.gameObject.tag == "Player")
 		{
 			// Tumbling is safe only while grounded; jumping or falling still kills.
 			if (PlayerCrouching.TumbleKeyPressed && (m_playerMovement.current_mode != playerStates.Jumping && m_playerMovement.current_mode != playerStates.Falling))

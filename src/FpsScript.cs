@@ -54,7 +54,7 @@ internal class FpsScript : MonoBehaviour
 	public float GetX()
 	{
 		// Progress percent of the level, e.g. start.x 0, finish.x 200, player.x 50 gives 25.
-		return ((player.position.x - start.x) / finish.position.x) * 100f;
+		return ((player.position.x - start.x) / (finish.position.x - start.x)) * 100f;
 	}
 
 	private void Update()
@@ -79,7 +79,7 @@ internal class FpsScript : MonoBehaviour
 			if (Text.enabled)
 			{
 				// convert x, y to % of length
-				PosX = (((player.position.x - start.x) / finish.position.x) * 100f);
+				PosX = (((player.position.x - start.x) / (finish.position.x - start.x)) * 100f);
 				PosY = (((player.position.y - start.y) / finish.position.y) * 100f);
 			    // {0} level, {5} difficulty letter, {1} FPS over the interval, {4} run average,
 			    // {2}/{3} position percent.

@@ -16,4 +16,9 @@ public class GetCheckpointPotions : MonoBehaviour
 	{
 		m_label.text = StringHelper.FormatValue(ConsumablesCache.Pots);
 	}
+
+	void OnDestroy()
+	{
+		ConsumablesCache.OnPotsChanged -= PotsChanged;
+	}
 }

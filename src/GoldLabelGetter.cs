@@ -16,4 +16,9 @@ public class GoldLabelGetter : MonoBehaviour
 	{
 		m_label.text = StringHelper.FormatValue(ConsumablesCache.Coins);
 	}
+
+	void OnDestroy()
+	{
+		ConsumablesCache.OnCoinsChanged -= CoinsChanged;
+	}
 }

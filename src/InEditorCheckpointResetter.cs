@@ -9,7 +9,7 @@ internal class InEditorCheckpointResetter : MonoBehaviour
 	private void OnApplicationQuit()
 	{
 		// Leaving playmode
-		if (Application.platform == RuntimePlatform.WindowsEditor)
+		if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.OSXEditor)
 		{
 			GoToLevel.ResetCheckpoint();
 		}

@@ -11,7 +11,7 @@ public class LevelCompleteRotator : MonoBehaviour
     public float AngleZ;
 
     /// <summary>
-    /// The first frame's delta is the entire time since startup, causing one large jump.
+    /// Set on enable, so the first frame after the object appears turns by that frame's time only.
     /// </summary>
     private float m_timeAtLastFrame = 0.0f;
     private float m_timeAtCurrentFrame = 0.0f;
@@ -20,6 +20,11 @@ public class LevelCompleteRotator : MonoBehaviour
     void Awake()
     {
         m_rotation = new Vector3(AngleX, AngleY, AngleZ);
+    }
+
+    void OnEnable()
+    {
+        m_timeAtLastFrame = Time.realtimeSinceStartup;
     }
 
     void Update()

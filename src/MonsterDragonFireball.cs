@@ -21,7 +21,8 @@ public class MonsterDragonFireball : MonoBehaviour
            
            Fireball.rigidbody.isKinematic = false;
            Fireball.rigidbody.useGravity = true;
-           Fireball.transform.parent.DetachChildren();
+           if (Fireball.transform.parent != null)
+               Fireball.transform.parent.DetachChildren();
            Fireball.transform.localRotation = Quaternion.identity;
         }
     }

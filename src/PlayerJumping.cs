@@ -55,6 +55,7 @@ public class PlayerJumping : MonoBehaviour {
         }
 
         mycollider = GetComponent<CapsuleCollider>();
+        real_max_jump_speed = max_jump_speed;
 
         rayLayerMask = 0;
         // Ground rays hit only the Default and deadly layers. The & 31 keeps the shift in range; a
@@ -120,7 +121,7 @@ public class PlayerJumping : MonoBehaviour {
         }
 
         // The air speed cap is the larger of max_jump_speed and the ground speed at takeoff. It
-        // stays fixed while Jumping.
+        // stays fixed while Jumping. Without movement_speed_overwrite it stays max_jump_speed.
         if (movement_speed_overwrite && playerMovement.current_mode != playerStates.Jumping)
         {
             if (playerMovement.current_speed > max_jump_speed)

@@ -3,12 +3,13 @@ using UnityEngine;
 public class PlayerStartPosition : MonoBehaviour {
 
   private Vector3 m_startPosition = Vector3.zero;
+  private bool m_started;
   public Vector3 StartPosition
   {
     get
     {
-      // Vector3.zero means unset, so before Start the current position is returned.
-      if (m_startPosition == Vector3.zero)
+      // Before Start the current position is returned.
+      if (!m_started)
         return transform.position;
       else
         return m_startPosition;
@@ -17,5 +18,6 @@ public class PlayerStartPosition : MonoBehaviour {
 
   void Start () {
     m_startPosition = transform.position;
+    m_started = true;
   }
 }

@@ -17,7 +17,7 @@ public class SpriteColorPulser : MonoBehaviour
 		UISprite sprite = GetComponent<UISprite>();
 		
 		float amp = Amplitude*0.5f;
-		float coef = 1 - (amp) + amp*Mathf.Sin(Frequency*(Time.time/Mathf.PI*2));
+		float coef = 1 - (amp) + amp*Mathf.Sin(Frequency*(Time.time*Mathf.PI*2));
 		Color col = new Color(R*coef, G*coef, B*coef, A*coef);
 		sprite.color = col;
 		

@@ -4,7 +4,7 @@ public class StringHelper : MonoBehaviour
 {
 	public static string FormatValue(float val)
 	{
-		return string.Format("{0:0,0}", val).Replace(',', '\'');
+		return string.Format("{0:#,0}", val).Replace(',', '\'');
 	}
 	
 	public static string FormatValue(int val)

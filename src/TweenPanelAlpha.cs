@@ -27,10 +27,10 @@ public class TweenPanelAlpha : UITweener
 	/// Start the tweening operation.
 	/// </summary>
 	
-	static public TweenAlpha Begin (GameObject go, float duration, float alpha)
+	static public TweenPanelAlpha Begin (GameObject go, float duration, float alpha)
 	{
 		Debug.Log("begin");
-		TweenAlpha comp = UITweener.Begin<TweenAlpha>(go, duration);
+		TweenPanelAlpha comp = UITweener.Begin<TweenPanelAlpha>(go, duration);
 		comp.from = comp.alpha;
 		comp.to = alpha;
 

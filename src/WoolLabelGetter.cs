@@ -17,4 +17,9 @@ public class WoolLabelGetter : MonoBehaviour
 		m_label.text = StringHelper.FormatValue(ConsumablesCache.Wool);
 		
 	}
+
+	void OnDestroy()
+	{
+		ConsumablesCache.OnWoolChanged -= WoolChanged;
+	}
 }

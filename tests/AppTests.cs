@@ -51,6 +51,10 @@ public class AppTests : GameTest
 		ConsumablesCache.Pots = 12000;
 		Assert.Equal(new[] { "1'236'067", "999", "12'000" }, new[] { gold.text, wool.text, pots.text });
 		Assert.Equal(1236067, PlayerPrefs.GetInt("TotalGold"));
+
+		Load("Outro", () => { }); // a scene with no cache of its own: the gone labels no longer follow
+		ConsumablesCache.Coins = ConsumablesCache.Wool = ConsumablesCache.Pots = 5;
+		Assert.Equal(new[] { "1'236'067", "999", "12'000" }, new[] { gold.text, wool.text, pots.text });
 		AssertNoExceptions();
 	}
 

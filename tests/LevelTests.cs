@@ -295,12 +295,13 @@ public class LevelTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(false)]
-	[InlineData(true)]
-	public void R_InTheAirSpeedGrowsByAirControlToTheJumpCapAndShoesAllowOneJumpMore(bool shoes)
+	[InlineData(false, true)]
+	[InlineData(true, true)]
+	[InlineData(false, false)]
+	public void R_InTheAirSpeedGrowsByAirControlToTheJumpCapAndShoesAllowOneJumpMore(bool shoes, bool speedOverwrite)
 	{
 		PlayerPrefs.SetInt("Shoes", shoes ? 1 : 0);
-		Build();
+		Build(() => GameObject.Find("CapsulePlayer").GetComponent<PlayerJumping>().movement_speed_overwrite = speedOverwrite);
 		Host.Tap(jump);
 		Host.Frame();
 		float speed = move.current_speed;
@@ -333,7 +334,11 @@ public class LevelTests : GameTest
 		{
 			Level.Hazard(4, 10, 2).BatMode = true;
 			Level.Hazard(13, 17, 5).BatMode = true;
+			Level.Hazard(30, 32, 1).BatMode = true;
+			Box("Rock", 31, 0.6f, 1, 1).AddComponent<Rigidbody>().useGravity = false;
 		});
+		Host.Seconds(0.1f);
+		Assert.False(PlayerHealth.IsDead); // a rock lying in a hazard kills nobody
 		Host.Press(tumble, true);
 		while (X < 10.7f)
 			Host.Frame();

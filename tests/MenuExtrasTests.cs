@@ -274,7 +274,7 @@ public class MenuExtrasTests : GameTest
 			Add<LoadCheats>("Cheats loader");
 		});
 		Host.Seconds(0.6f);
-		Assert.StartsWith("(Mapa_2-3) C\n50 (50)\nx:20.00 y:50.00", text.text);
+		Assert.StartsWith("(Mapa_2-3) C\n50 (50)\nx:21.05 y:50.00", text.text); // x from the start at 10 to the finish at 200
 
 		for (int i = 0; i < 4; i++)
 			Host.Tap(adds[i]);
@@ -287,7 +287,7 @@ public class MenuExtrasTests : GameTest
 		Assert.False(text.enabled || text.transform.GetChild(0).guiText.enabled);
 		Host.Tap(root.transform.Find("Screenshot").gameObject);
 		Assert.False(root.active);
-		Assert.EndsWith(" 2-3 x20 y50.png", Assert.Single(Host.Screenshots));
+		Assert.EndsWith(" 2-3 x21.05 y50.png", Assert.Single(Host.Screenshots));
 		AssertNoExceptions();
 	}
 
@@ -300,6 +300,7 @@ public class MenuExtrasTests : GameTest
 	[InlineData("title")]
 	[InlineData("demo")]
 	[InlineData("steps")]
+	[InlineData("fade")]
 	public void LookAndFeelHelpersDoWhatTheirCodeSays(string helper)
 	{
 		if (helper == "gradient")
@@ -336,7 +337,7 @@ public class MenuExtrasTests : GameTest
 			UILabel label = Make("Tap to play", null, typeof(UILabel), typeof(LabelColorPulser)).GetComponent<UILabel>();
 			UISprite sprite = Make("Arrow", null, typeof(UISprite), typeof(SpriteColorPulser)).GetComponent<UISprite>();
 			float lo = 1, hi = 0;
-			for (int i = 0; i < 1000; i++) // a period is 2 pi^2 s
+			for (int i = 0; i < 1000; i++) // a period is 2 s
 			{
 				Host.Frame();
 				lo = Mathf.Min(lo, label.color.r);
@@ -413,6 +414,14 @@ public class MenuExtrasTests : GameTest
 			Assert.False(anim.audio.isPlaying);
 			Host.Seconds(0.2f);
 			Assert.True(anim.audio.isPlaying); // the run clip's event at 5 s
+		}
+		else if (helper == "fade")
+		{
+			GameObject popup = Make("Popup", null, typeof(UIPanel), typeof(TweenPanelAlpha));
+			UITweener tween = TweenPanelAlpha.Begin(popup, 0.5f, 0f);
+			Assert.Same(popup.GetComponent<TweenPanelAlpha>(), tween); // the panel's own tween, no other added
+			Host.Seconds(0.6f);
+			Assert.Equal(0f, popup.GetComponent<UIPanelAlpha>().alpha);
 		}
 		else
 		{

@@ -88,7 +88,7 @@ namespace UnityEngine
 		public static void DeleteAll() { values.Clear(); }
 	}
 
-	public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
+	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, Android = 11 }
 
 	public static class Application
 	{
