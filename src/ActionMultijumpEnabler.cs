@@ -10,8 +10,8 @@ public class ActionMultijumpEnabler : MonoBehaviour
         if (ItemManager.IsAnyItemOwned(ItemManager.Categories.SHOES))
         {
         // The name string picks the component; SendMessage reaches every script on this object.
-        Component p = GetComponent("PlayerJumping");
-            p.SendMessage("enable_multijump");
+        Component jumping = GetComponent("PlayerJumping");
+            jumping.SendMessage("enable_multijump");
         }
 		
 	}

@@ -80,13 +80,13 @@ public static class AnalyticsWrapper
 		j_GAServiceMgrInst.Call("dispatch");
 	}
 
-	/// <param name="hitType">"item" | "event" | "transanction" | "social" | "timing" | "exception" | "appview"</param>
-	public static void SendHit(string hitType, params string[] parammeters)
+	/// <param name="hitType">"item" | "event" | "transaction" | "social" | "timing" | "exception" | "appview"</param>
+	public static void SendHit(string hitType, params string[] parameters)
 	{
 		// Parameters are key and value pairs, so the count must be even; null is rejected too.
-		if (parammeters == null || parammeters.Length % 2 != 0)
+		if (parameters == null || parameters.Length % 2 != 0)
 		{
-			throw new System.ArgumentException("odd number of parammeters");
+			throw new System.ArgumentException("odd number of parameters");
 		}
 
 		// Each pair becomes one HashMap entry; a repeated key keeps only the last value.
@@ -96,10 +96,10 @@ public static class AnalyticsWrapper
 			Debug.LogError("ga: nie udalo sie stworzyc hashmapy");
 		}
 
-		for (int i = 0; i < parammeters.Length; i += 2)
+		for (int i = 0; i < parameters.Length; i += 2)
 		{
-			string key = parammeters[i];
-			string value = parammeters[i + 1];
+			string key = parameters[i];
+			string value = parameters[i + 1];
 			j_hashmap.Call("put", key, value);
 		}
 

@@ -151,7 +151,7 @@ public class Animation3D : MonoBehaviour {
             else
             {
 
-                Debug.LogError("No renderer found. Please fill the 'renderer_pointer' variable");
+                Debug.LogError("No renderer found. Please fill the 'character_pointer' variable");
             }
 
         

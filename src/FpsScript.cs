@@ -17,7 +17,7 @@ internal class FpsScript : MonoBehaviour
 	private float accumTotal;
 	private float framesTotal;
 	private float timeleft;
-	private Transform player;
+	private Transform mainCamera;
 	private Vector3 start;
 	private Transform finish;
 	private string m_difficulty;
@@ -29,7 +29,7 @@ internal class FpsScript : MonoBehaviour
 	{
 		timeleft = this.updateInterval;
 		
-		player = GameObject.Find("MainCamera").transform;
+		mainCamera = GameObject.Find("MainCamera").transform;
 		start = GameObject.Find("CapsulePlayer").GetComponent<PlayerStartPosition>().StartPosition;
 		finish = GameObject.Find("CubeFinish").transform;
 		
@@ -54,7 +54,7 @@ internal class FpsScript : MonoBehaviour
 	public float GetX()
 	{
 		// Progress percent of the level, e.g. start.x 0, finish.x 200, player.x 50 gives 25.
-		return ((player.position.x - start.x) / (finish.position.x - start.x)) * 100f;
+		return ((mainCamera.position.x - start.x) / (finish.position.x - start.x)) * 100f;
 	}
 
 	private void Update()
@@ -79,8 +79,8 @@ internal class FpsScript : MonoBehaviour
 			if (Text.enabled)
 			{
 				// convert x, y to % of length
-				PosX = (((player.position.x - start.x) / (finish.position.x - start.x)) * 100f);
-				PosY = (((player.position.y - start.y) / finish.position.y) * 100f);
+				PosX = (((mainCamera.position.x - start.x) / (finish.position.x - start.x)) * 100f);
+				PosY = (((mainCamera.position.y - start.y) / finish.position.y) * 100f);
 			    // {0} level, {5} difficulty letter, {1} FPS over the interval, {4} run average,
 			    // {2}/{3} position percent.
 			    this.Text.text = string.Format("({0}) {5}\n{1:0.##} ({4:0.##})\nx:{2:0.00} y:{3:0.00}\n", Application.loadedLevelName, this.accum / this.frames, PosX, PosY, accumTotal / framesTotal, m_difficulty);

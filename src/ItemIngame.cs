@@ -54,16 +54,16 @@ public class ItemIngame : MonoBehaviour
 				}
 			}
 			// -1 means nothing selected in this category.
-			int owned = (int)ItemManager.GetItemSelected((ItemManager.Categories)i);
-			if (owned != -1)
+			int selected = (int)ItemManager.GetItemSelected((ItemManager.Categories)i);
+			if (selected != -1)
 			{
-				if (ItemOwnedObjects[i,owned*2] != null)
+				if (ItemOwnedObjects[i,selected*2] != null)
 				{
-					ItemOwnedObjects[i,owned*2].SetActiveRecursively(true);
+					ItemOwnedObjects[i,selected*2].SetActiveRecursively(true);
 				}
-				if (ItemOwnedObjects[i,owned*2+1] != null)
+				if (ItemOwnedObjects[i,selected*2+1] != null)
 				{
-					ItemOwnedObjects[i,owned*2+1].SetActiveRecursively(true);
+					ItemOwnedObjects[i,selected*2+1].SetActiveRecursively(true);
 				}
 			}
 			else

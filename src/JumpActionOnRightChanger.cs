@@ -18,7 +18,7 @@ public class JumpActionOnRightChanger : MonoBehaviour
 
         if (left == null || right == null)
         {
-            Debug.LogError("casual or hard is null");
+            Debug.LogError("left or right is null");
         }
     }
 

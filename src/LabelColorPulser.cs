@@ -17,10 +17,10 @@ public class LabelColorPulser : MonoBehaviour
     {
         UILabel label = this.GetComponent<UILabel>();
 
-        float tmp = this.Amplitude * 0.5f;
+        float halfAmplitude = this.Amplitude * 0.5f;
         // With Amplitude 0.2, val runs from 0.8 to 1.0; the phase is Frequency times time times
         // 2π.
-        float val = 1.0f - tmp + tmp * Mathf.Sin(this.Frequency * (Time.time * Mathf.PI * 2.0f));
+        float val = 1.0f - halfAmplitude + halfAmplitude * Mathf.Sin(this.Frequency * (Time.time * Mathf.PI * 2.0f));
         Color color = new Color(R*val, G*val, B*val, A*val);
 
         label.color = color;

@@ -25,29 +25,29 @@ public class LevelCompleted : MonoBehaviour
                 LevelHelper.GetChapter(),
                 LevelHelper.GetLevel());
 
-        GameObject go = GameObject.Find("WoolManager");
-        if (null == go)
+        GameObject goWool = GameObject.Find("WoolManager");
+        if (null == goWool)
         {
             Debug.LogError("WoolManager not found");
         }
 
-        this.m_woolMgr = go.GetComponent<WoolManager>();
+        this.m_woolMgr = goWool.GetComponent<WoolManager>();
 
-        GameObject go2 = GameObject.Find("CoinsManager");
-        if (null == go2)
+        GameObject goCoins = GameObject.Find("CoinsManager");
+        if (null == goCoins)
         {
             Debug.LogError("CoinsManager not found");
         }
 
-        GameObject go3 = GameObject.Find("_Shared/GUI Text Fps");
-        if (null == go3)
+        GameObject goFps = GameObject.Find("_Shared/GUI Text Fps");
+        if (null == goFps)
         {
             Debug.LogError("FpsScript not found");
         }
 
-        this.m_fps = go3.GetComponent<FpsScript>();
+        this.m_fps = goFps.GetComponent<FpsScript>();
 
-        this.m_coinMgr = go2.GetComponent<CoinsManager>();
+        this.m_coinMgr = goCoins.GetComponent<CoinsManager>();
     }
 
     void OnEnable()
@@ -81,17 +81,17 @@ public class LevelCompleted : MonoBehaviour
         int div = firstTime ? 1 : 3;
         int bonusCoins = (this.m_woolMgr.WoolCollected * factor) / div;
 
-        int goldz = this.m_coinMgr.CoinsAll + bonusCoins;
+        int totalCoins = this.m_coinMgr.CoinsAll + bonusCoins;
 
         AnalyticsWrapper.SendEvent("Stats", "Gold", Application.loadedLevelName, bonusCoins);
 
         GameObject go2 = transform.FindChild("Label Gold").gameObject;
         UILabel lab2 = go2.GetComponent<UILabel>();
-        lab2.text = string.Format("{0}", StringHelper.FormatValue(goldz));
+        lab2.text = string.Format("{0}", StringHelper.FormatValue(totalCoins));
 
         // Replaces the coin total with CoinsAll plus bonus, so CoinsAll must already include
         // earlier coins.
-        ConsumablesCache.Coins = goldz;
+        ConsumablesCache.Coins = totalCoins;
 
         AnalyticsWrapper.SendEvent("Stats", "FPS", Application.loadedLevelName, (long)m_fps.GetAverageFPS());
         AnalyticsWrapper.DispatchEvents();

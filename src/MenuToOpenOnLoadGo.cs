@@ -8,9 +8,9 @@ public class MenuToOpenOnLoadGo : MonoBehaviour
     {
         // A flag of 1, set by MenuToOpenOnLoadSetter before a scene change, makes the menu jump
         // straight to its target panel; it is then cleared so it triggers once.
-        bool b = PlayerPrefs.GetInt(MenuToOpenOnLoadSetter.PrefsKey, 0) == 1;
+        bool goToChapters = PlayerPrefs.GetInt(MenuToOpenOnLoadSetter.PrefsKey, 0) == 1;
 
-        if (b)
+        if (goToChapters)
         {
             GetComponentInChildren<MenuOpenOther>().OnClick();
             PlayerPrefs.SetInt(MenuToOpenOnLoadSetter.PrefsKey, 0);

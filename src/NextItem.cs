@@ -7,8 +7,8 @@ public class NextItem : MonoBehaviour
     {
         // Requires the shop panel at this path to carry an ItemManager.
         GameObject panel = GameObject.Find("Anchor ikonki/Panel");
-        ItemManager myi = panel.GetComponent<ItemManager>();
+        ItemManager itemManager = panel.GetComponent<ItemManager>();
 
-        myi.NextItem();
+        itemManager.NextItem();
     }
 }

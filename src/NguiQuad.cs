@@ -7,8 +7,8 @@ using UnityEngine;
 public class NguiQuad : MonoBehaviour {
 
   [ExecuteInEditMode]
-  public void RegenMesh(UIAtlas m_atlas, string m_spriteName, UIWidget.Pivot m_pivot, Color m_tint) {
-    if (m_atlas == null || string.IsNullOrEmpty(m_spriteName))
+  public void RegenMesh(UIAtlas atlas, string spriteName, UIWidget.Pivot pivot, Color tint) {
+    if (atlas == null || string.IsNullOrEmpty(spriteName))
       return;
 
     // Adds a MeshFilter only when there is no renderer; the final GetComponent assumes a
@@ -22,27 +22,27 @@ public class NguiQuad : MonoBehaviour {
     Color[] c = new Color[4];
     int[] i = new int[6];
 
-    UIAtlas.Sprite sprite = m_atlas.GetSprite(m_spriteName);
-    Texture tex = m_atlas.spriteMaterial.mainTexture;
+    UIAtlas.Sprite sprite = atlas.GetSprite(spriteName);
+    Texture tex = atlas.spriteMaterial.mainTexture;
     Rect outer = sprite.outer;
 
     Rect uvRect = outer;
 
     // Pixel-based atlases are converted to 0..1 texture coordinates first, e.g. x=64 on a 256-wide
     // texture becomes 0.25.
-    if (m_atlas.coordinates == UIAtlas.Coordinates.Pixels)
+    if (atlas.coordinates == UIAtlas.Coordinates.Pixels)
       uvRect = NGUIMath.ConvertToTexCoords(uvRect, tex.width, tex.height);
 
-    Vector2 pivotOfFs = GetPivotOffset(m_pivot, sprite);
+    Vector2 pivotOffset = GetPivotOffset(pivot, sprite);
 
     float wOffs = 0.0f;
 
     // Vertices run clockwise from top-right in a 1x1 square spanning x 0..1 and y 0..-1 before the
     // pivot offset.
-    v[0] = new Vector3(1.0f + pivotOfFs.x + wOffs, 0.0f + pivotOfFs.y);
-    v[1] = new Vector3(1.0f + pivotOfFs.x + wOffs, -1.0f + pivotOfFs.y);
-    v[2] = new Vector3(0.0f + pivotOfFs.x + wOffs, -1.0f + pivotOfFs.y);
-    v[3] = new Vector3(0.0f + pivotOfFs.x + wOffs, 0.0f + pivotOfFs.y);
+    v[0] = new Vector3(1.0f + pivotOffset.x + wOffs, 0.0f + pivotOffset.y);
+    v[1] = new Vector3(1.0f + pivotOffset.x + wOffs, -1.0f + pivotOffset.y);
+    v[2] = new Vector3(0.0f + pivotOffset.x + wOffs, -1.0f + pivotOffset.y);
+    v[3] = new Vector3(0.0f + pivotOffset.x + wOffs, 0.0f + pivotOffset.y);
 
     uv[0] = new Vector2(uvRect.xMax, uvRect.yMax);
     uv[1] = new Vector2(uvRect.xMax, uvRect.yMin);
@@ -50,7 +50,7 @@ public class NguiQuad : MonoBehaviour {
     uv[3] = new Vector2(uvRect.xMin, uvRect.yMax);
 
     for (int j = 0; j < 4; ++j)
-      c[j] = m_tint;
+      c[j] = tint;
 
     // Two triangles, 0-1-2 and 2-3-0, share the diagonal from vertex 0 to vertex 2.
     i[0] = 0;

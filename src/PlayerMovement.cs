@@ -79,7 +79,7 @@ public class PlayerMovement : MonoBehaviour {
 
 	private float m_colliderRadius;
 	private float m_colliderH;
-	private bool AniisPlaying() {
+	private bool AniIsPlaying() {
 		return animation_3d_component.character_pointer.animation.isPlaying;
 	}
 
@@ -154,7 +154,7 @@ public class PlayerMovement : MonoBehaviour {
 		}
 		
 		//check to see if hit animation is over, then set player to idle
-		if (current_mode == playerStates.Hit && !AniisPlaying()) {
+		if (current_mode == playerStates.Hit && !AniIsPlaying()) {
 			current_mode = playerStates.Idle; //set back to what it was
 			play_animation (animation_idle);
 		}
@@ -250,10 +250,10 @@ public class PlayerMovement : MonoBehaviour {
 			foreach (ContactPoint contact in collisionInfo.contacts)
 			{
 				Vector3 hitPosition = transform.InverseTransformPoint(contact.point);
-				Vector3 nextPosition = Quaternion.FromToRotation(Vector3.up, contact.normal).eulerAngles;
+				Vector3 normalAngles = Quaternion.FromToRotation(Vector3.up, contact.normal).eulerAngles;
 				// A contact near the capsule bottom whose normal tilts 20 to 80 degrees counts as
 				// a steep slope; gravity is turned off so the hero does not slide back.
-				if(hitPosition.y < (- m_colliderH + m_colliderRadius+0.05f) && nextPosition.z > 20 && nextPosition.z < 80) {
+				if(hitPosition.y < (- m_colliderH + m_colliderRadius+0.05f) && normalAngles.z > 20 && normalAngles.z < 80) {
 					//stuck in gore
 					rigidbody.useGravity = false;
 					stuck = true;
@@ -298,9 +298,9 @@ public class PlayerMovement : MonoBehaviour {
 			}
 			Vector3 hitPosition = transform.InverseTransformPoint(contact.point);
 			if(stuck) {
-				Vector3 nextPosition = Quaternion.FromToRotation(Vector3.up, contact.normal).eulerAngles;
+				Vector3 normalAngles = Quaternion.FromToRotation(Vector3.up, contact.normal).eulerAngles;
 				//still touching gore
-				if(nextPosition.z > 30 && nextPosition.z < 80) {
+				if(normalAngles.z > 30 && normalAngles.z < 80) {
 					stuckStill = true;	
 				}
 				

@@ -13,9 +13,9 @@ public class SelectCategory : MonoBehaviour
         {
             // Requires the shop panel at this path to carry an ItemManager.
             GameObject panel = GameObject.Find("Anchor ikonki/Panel");
-            ItemManager myi = panel.GetComponent<ItemManager>();
+            ItemManager itemManager = panel.GetComponent<ItemManager>();
 
-            myi.SelectCategory(Category);
+            itemManager.SelectCategory(Category);
         }
     }
 }

@@ -6,9 +6,9 @@ public class SetSpriteColor : MonoBehaviour
 	
 	void Start()
 	{
-		UISprite[] Sprites = GetComponentsInChildren<UISprite> ();
-		foreach (UISprite DisablingSprite in Sprites)
-			DisablingSprite.color = New_Color;
+		UISprite[] sprites = GetComponentsInChildren<UISprite> ();
+		foreach (UISprite sprite in sprites)
+			sprite.color = New_Color;
 
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SoundEpisodeAmbient : MonoBehaviour
 {
-	private const int Epizodes = 6;
+	private const int Episodes = 6;
 
 	public GameObject Meadow;
 	public GameObject City;
@@ -11,24 +11,24 @@ public class SoundEpisodeAmbient : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		GameObject[] ambds = new GameObject[Epizodes];
-		ambds[0] = null;
-		ambds[1] = Meadow;
-		ambds[2] = Meadow;
-		ambds[3] = City;
-		ambds[4] = Meadow;
-		ambds[5] = Cave;
+		GameObject[] ambients = new GameObject[Episodes];
+		ambients[0] = null;
+		ambients[1] = Meadow;
+		ambients[2] = Meadow;
+		ambients[3] = City;
+		ambients[4] = Meadow;
+		ambients[5] = Cave;
 
 		int chapter = LevelHelper.GetChapter();
 
-		for (int i=0; i < ambds.Length; i++)
+		for (int i=0; i < ambients.Length; i++)
 		{
-			if (ambds[i] != null && chapter != i)
+			if (ambients[i] != null && chapter != i)
 			{
-				ambds[i].active = false;
+				ambients[i].active = false;
 			}
 		}
 
-		ambds[chapter].active = true;
+		ambients[chapter].active = true;
 	}
 }

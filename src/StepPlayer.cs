@@ -10,8 +10,8 @@ public class StepPlayer : MonoBehaviour
 
 	void Awake()
 	{
-		GameObject m_playerAnimGo = GameObject.Find("CapsulePlayer/anim_01");
-		m_playerAnim = m_playerAnimGo.GetComponent<Animation> ();
+		GameObject playerAnimGo = GameObject.Find("CapsulePlayer/anim_01");
+		m_playerAnim = playerAnimGo.GetComponent<Animation> ();
 		asrc = GetComponents<AudioSource>();
 	}
 

@@ -63,17 +63,17 @@ public class WoolManager : MonoBehaviour
 			Debug.LogError("AllWool not found");
 		}
 
-		GameObject go2 = GameObject.Find("CapsulePlayer");
+		GameObject player = GameObject.Find("CapsulePlayer");
 
-		WoolPickup[] pts = go.GetComponentsInChildren<WoolPickup>(false);
-		m_woolInLevel = pts.Length;
+		WoolPickup[] pickups = go.GetComponentsInChildren<WoolPickup>(false);
+		m_woolInLevel = pickups.Length;
 		PrintWoolCollected();
 
-		foreach (WoolPickup wool in pts)
+		foreach (WoolPickup wool in pickups)
 		{
 			if (wool.gameObject.active)
 			{
-				if (wool.transform.position.x<= go2.transform.position.x)
+				if (wool.transform.position.x<= player.transform.position.x)
 				{
 					wool.gameObject.active = false;
 				}
