@@ -42,7 +42,7 @@ public class ItemIngame : MonoBehaviour
 	
 	private void UpdateOwnedItems()
 	{
-		// Hair is hidden first and shown again only when category 2 has no selection.
+		// Hair is hidden first and shown again only when no cap is selected.
 		Hair.SetActiveRecursively(false);
 		for (int i = 0; i < 4; i++)
 		{
@@ -53,9 +53,8 @@ public class ItemIngame : MonoBehaviour
 					ItemOwnedObjects[i,j].SetActiveRecursively(false);
 				}
 			}
-			// -1 means nothing selected in this category.
 			int selected = (int)ItemManager.GetItemSelected((ItemManager.Categories)i);
-			if (selected != -1)
+			if (selected != (int)ItemManager.Items.NONE)
 			{
 				if (ItemOwnedObjects[i,selected*2] != null)
 				{
@@ -68,7 +67,7 @@ public class ItemIngame : MonoBehaviour
 			}
 			else
 			{
-				if (i == 2)
+				if (i == (int)ItemManager.Categories.CAPS)
 				{
 					Hair.SetActiveRecursively(true);
 				}

@@ -12,9 +12,8 @@ public class ItemMagnet : MonoBehaviour
 
     void Awake()
     {
-        // The magnet only stays active when the MISC selection equals value 2, the same number as
-        // MISC_2_MAGNET_SHEEP.
-        if (ItemManager.GetItemSelected(ItemManager.Categories.MISC) != ItemManager.Items.SHOES_2_HORNED_STUN)
+        // The magnet only stays active while the sheep magnet is the MISC selection.
+        if (ItemManager.GetItemSelected(ItemManager.Categories.MISC) != ItemManager.Items.MISC_2_MAGNET_SHEEP)
         {
             this.gameObject.active = false;
         }

@@ -438,7 +438,7 @@ public class ItemManager : MonoBehaviour
 
         // Checkpoint refills are consumables: always buyable, and shown as owned while any pots
         // are held.
-        if (CurrentCategory == Categories.MISC && (CurrentItem == 0 || CurrentItem == 1))
+        if (CurrentCategory == Categories.MISC && (CurrentItem == (int)Items.MISC_0_CHECKPOINT || CurrentItem == (int)Items.MISC_1_CHECKPOINT_X5))
         {
             if (ConsumablesCache.Pots > 0)
             {
@@ -496,7 +496,7 @@ public class ItemManager : MonoBehaviour
             // instead.
             int selected = (int)GetItemSelected((Categories)j);
 
-            if (selected != -1 /* NONE */)
+            if (selected != (int)Items.NONE)
             {
                 if (ItemOwnedObjects[j, selected*2] != null)
                 {
@@ -510,7 +510,7 @@ public class ItemManager : MonoBehaviour
             }
             else
             {
-                if (j == 2 /* caps */)
+                if (j == (int)Categories.CAPS)
                 {
                     // wlacz wlosy
                     Hair.SetActiveRecursively(true);
@@ -521,9 +521,8 @@ public class ItemManager : MonoBehaviour
 
     public void Select()
     {
-        // Checks whether the MISC selection equals 2, the same number as MISC_2_MAGNET_SHEEP.
         if (CurrentCategory == Categories.MISC && CurrentItem == (int) Items.MISC_2_MAGNET_SHEEP &&
-            GetItemSelected(Categories.MISC) == Items.SHOES_2_HORNED_STUN)
+            GetItemSelected(Categories.MISC) == Items.MISC_2_MAGNET_SHEEP)
         {
             // Choosing the sheep magnet while it is selected clears the selection, so the button
             // toggles.

@@ -9,8 +9,6 @@ public class LevelCompleted : MonoBehaviour
     public static readonly string WoolPrefix = "LevelWool-";
     public static readonly string CompletedPrefix = "LevelCompleted-";
 
-    private const int m_chapters = 5;
-    private const int m_levelsInChapter = 10;
     private WoolManager m_woolMgr;
     private CoinsManager m_coinMgr;
     private string LevelPrefsKey;
@@ -77,7 +75,7 @@ public class LevelCompleted : MonoBehaviour
 
         // Bonus is wool times 12 in hard mode or 10 otherwise, divided by 3 on repeat clears: 7
         // wool replayed normally gives 70/3 = 23.
-        int factor = PrefsCache.HardMode ? 12 : m_levelsInChapter;
+        int factor = PrefsCache.HardMode ? 12 : 10;
         int div = firstTime ? 1 : 3;
         int bonusCoins = (this.m_woolMgr.WoolCollected * factor) / div;
 
