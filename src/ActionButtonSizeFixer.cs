@@ -27,7 +27,7 @@ public class ActionButtonSizeFixer : MonoBehaviour
 		
         m_dpi = DisplayMetricsAndroid.YDPI;
 		
-        m_screenHeightInch = ((float) DisplayMetricsAndroid.HeightPixels) / DisplayMetricsAndroid.YDPI;
+        m_screenHeightInch = DisplayMetricsAndroid.HeightPixels / DisplayMetricsAndroid.YDPI;
         // This reaches zero at 4 inches: a 2-inch screen gives (2-1)*0.6=0.6, and an 8-inch screen
         // gives -0.3.
         m_screenDeltaInch = (4.0f / m_screenHeightInch - 1.0f) * 0.6f;

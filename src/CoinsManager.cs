@@ -121,10 +121,6 @@ public class CoinsManager : MonoBehaviour
 		int[] counts = new int[] { numCoins, numGems, numCrowns };
 		Quaternion q = Quaternion.AngleAxis(angleMod, Vector3.forward);
 
-		float x = 0;
-		// x and max are counted but never read.
-		float max = numCoins + numCrowns + numGems;
-
 		for (int i = 0; i < 3; i++)
 		{
 			for (int j = 0; j < counts[i]; j++)
@@ -146,7 +142,6 @@ public class CoinsManager : MonoBehaviour
 					m_value[i] = item.GetComponentInChildren<CoinsPickup>().ValueInCoins;
 				}
 				m_total[i]++;
-                x++;
 			}
 		}
 	}

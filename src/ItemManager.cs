@@ -186,7 +186,7 @@ public class ItemManager : MonoBehaviour
     {
         int owned = PlayerPrefs.GetInt(ItemCategoryPrefsKeys[(int)category], 0);
 
-        return (owned == 0) ? false : true;
+        return owned != 0;
     }
 
     /// <summary>
@@ -197,7 +197,7 @@ public class ItemManager : MonoBehaviour
     {
         int owned = PlayerPrefs.GetInt(ItemCategoryPrefsKeys[(int)category], 0);
 
-        return ((owned & (1 << (int)item)) == 0) ? false : true;
+        return (owned & (1 << (int)item)) != 0;
     }
 
     /// <summary>

@@ -85,7 +85,7 @@ public class LevelCompleted : MonoBehaviour
 
         GameObject go2 = transform.FindChild("Label Gold").gameObject;
         UILabel lab2 = go2.GetComponent<UILabel>();
-        lab2.text = string.Format("{0}", StringHelper.FormatValue(totalCoins));
+        lab2.text = StringHelper.FormatValue(totalCoins);
 
         // Replaces the coin total with CoinsAll plus bonus, so CoinsAll must already include
         // earlier coins.

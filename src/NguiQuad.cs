@@ -35,14 +35,12 @@ public class NguiQuad : MonoBehaviour {
 
     Vector2 pivotOffset = GetPivotOffset(pivot, sprite);
 
-    float wOffs = 0.0f;
-
     // Vertices run clockwise from top-right in a 1x1 square spanning x 0..1 and y 0..-1 before the
     // pivot offset.
-    v[0] = new Vector3(1.0f + pivotOffset.x + wOffs, 0.0f + pivotOffset.y);
-    v[1] = new Vector3(1.0f + pivotOffset.x + wOffs, -1.0f + pivotOffset.y);
-    v[2] = new Vector3(0.0f + pivotOffset.x + wOffs, -1.0f + pivotOffset.y);
-    v[3] = new Vector3(0.0f + pivotOffset.x + wOffs, 0.0f + pivotOffset.y);
+    v[0] = new Vector3(1.0f + pivotOffset.x, 0.0f + pivotOffset.y);
+    v[1] = new Vector3(1.0f + pivotOffset.x, -1.0f + pivotOffset.y);
+    v[2] = new Vector3(0.0f + pivotOffset.x, -1.0f + pivotOffset.y);
+    v[3] = new Vector3(0.0f + pivotOffset.x, 0.0f + pivotOffset.y);
 
     uv[0] = new Vector2(uvRect.xMax, uvRect.yMax);
     uv[1] = new Vector2(uvRect.xMax, uvRect.yMin);

@@ -13,7 +13,7 @@ public class PlayerCamera : MonoBehaviour {
     }
 
     void Start() {
-        float ratio = (float)Screen.width / (float)Screen.height;
+        float ratio = (float)Screen.width / Screen.height;
 
         // Scales the horizontal offset by aspect ratio relative to 1.66. For example, a 1.33
         // screen keeps about 80% of x.

@@ -99,7 +99,7 @@ public class PlayerMovement : MonoBehaviour {
 		rigidbody.sleepVelocity = 0;
 		tag = "Player";
 		layerCoins = LayerMask.NameToLayer("coins");
-		playerJump = GetComponent<PlayerJumping>() as PlayerJumping;
+		playerJump = GetComponent<PlayerJumping>();
 		
 		CapsuleCollider cc = GetComponent<CapsuleCollider>();
 		m_colliderRadius = cc.radius;
@@ -357,7 +357,7 @@ public class PlayerMovement : MonoBehaviour {
 
  	private void DoMute() {
 		// A stored value of 1 mutes; a missing key means sound on.
-		sound_muted = PlayerPrefs.GetInt("Sound", 0) == 1 ? true : false;
+		sound_muted = PlayerPrefs.GetInt("Sound", 0) == 1;
 	}
 
 	/// <summary>

@@ -18,7 +18,7 @@ public class StepPlayer : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		float time = Mathf.Repeat(m_playerAnim.animation["run"].time, m_playerAnim.animation["run"].length) * m_playerAnim.animation["run"].clip.frameRate;
+		float time = Mathf.Repeat(m_playerAnim["run"].time, m_playerAnim["run"].length) * m_playerAnim["run"].clip.frameRate;
 		bool playsound = false;
 		if (time > 4.5f && time < 5.5f && !left)
 		{
