@@ -112,11 +112,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			return Engine.StartCoroutine(this, (IEnumerator)Engine.Invoke(this, methodName, value));
-		}
 	}
 
 	public class YieldInstruction { }
